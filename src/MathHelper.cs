@@ -2,7 +2,7 @@ using System;
 using Sce.PlayStation.Core;
 
 namespace game {
-    static class MathHelper
+    static class mh
     {
         public const float pi = 3.1415927f;
         public const float two_pi = 2 * pi;

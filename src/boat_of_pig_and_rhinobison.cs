@@ -36,17 +36,17 @@ public class boat_t : entity_t
 	public boat_t(int x)
 	{
 		init();
-		boat_spr = sprite_t.create("friends/boat",depth_base_t.boat,1,0,pos_space_t.world);
+		boat_spr = sprite_t.create("friends/boat",depth_base_t.boat,1,0,pos_space_t.world,0);
 		// Only the hull has helper ids, and those place every crew sprite.
 		boat_spr.set_helper_ids(helper_names);
-		captain_spr = sprite_t.create("friends/boat_captain",depth_base_t.boat,0,0,pos_space_t.world);
-		music_cat_spr = sprite_t.create("friends/boat_music_cat",depth_base_t.boat,0,0,pos_space_t.world);
-		engineer_spr = sprite_t.create("friends/boat_engineer",depth_base_t.boat,0,0,pos_space_t.world);
-		fish_spr = sprite_t.create("friends/boat_fish",depth_base_t.boat,0,0,pos_space_t.world);
-		flag_spr = sprite_t.create("friends/boat_flag",depth_base_t.boat,0,0,pos_space_t.world);
-		octo_spr = sprite_t.create("friends/boat_octo",depth_base_t.boat,0,0,pos_space_t.world);
-		worm1_spr = sprite_t.create("friends/boat_worm1",depth_base_t.boat,0,0,pos_space_t.world);
-		worm2_spr = sprite_t.create("friends/boat_worm2",depth_base_t.boat,0,0,pos_space_t.world);
+		captain_spr = sprite_t.create("friends/boat_captain",depth_base_t.boat,0,0,pos_space_t.world,0);
+		music_cat_spr = sprite_t.create("friends/boat_music_cat",depth_base_t.boat,0,0,pos_space_t.world,0);
+		engineer_spr = sprite_t.create("friends/boat_engineer",depth_base_t.boat,0,0,pos_space_t.world,0);
+		fish_spr = sprite_t.create("friends/boat_fish",depth_base_t.boat,0,0,pos_space_t.world,0);
+		flag_spr = sprite_t.create("friends/boat_flag",depth_base_t.boat,0,0,pos_space_t.world,0);
+		octo_spr = sprite_t.create("friends/boat_octo",depth_base_t.boat,0,0,pos_space_t.world,0);
+		worm1_spr = sprite_t.create("friends/boat_worm1",depth_base_t.boat,0,0,pos_space_t.world,0);
+		worm2_spr = sprite_t.create("friends/boat_worm2",depth_base_t.boat,0,0,pos_space_t.world,0);
 		pos = new Vector2(x,level_t.g.get_water_top());
 		bob_time = mh.rand_range_f(0.0f, 10.0f);
 		bob_pos = new Vector2();
@@ -76,7 +76,7 @@ public class boat_t : entity_t
 	}
 	public override void update()
 	{
-		bob_time += mh.SECS_PER_TICK;
+		bob_time += game_t.frame_dt;
 		// Sway is slow and wide (8 units at 0.9 rad/s). Heave is faster and small (3 units at 3
 		// rad/s).
 		bob_pos.X = (float)Math.Sin(bob_time*0.9) * 8.0f;
@@ -122,16 +122,16 @@ public class bossplosion_t : entity_t
 		time = 0.0f;
 		almost_over = false;
 		// The last two create arguments differ between the three layers (3, 2, 1).
-		a_spr = sprite_t.create("giant_nautilus/bossplosion_A",depth_base_t.additive_explosion,0,3,pos_space_t.world);
+		a_spr = sprite_t.create("giant_nautilus/bossplosion_A",depth_base_t.additive_explosion,0,3,pos_space_t.world,0);
 		a_spr.set_pos(i_pos);
 		a_rot = 0;
-		b_spr = sprite_t.create("giant_nautilus/bossplosion_B",depth_base_t.additive_explosion,0,2,pos_space_t.world);
+		b_spr = sprite_t.create("giant_nautilus/bossplosion_B",depth_base_t.additive_explosion,0,2,pos_space_t.world,0);
 		b_spr.set_pos(i_pos);
-		c_spr = sprite_t.create("giant_nautilus/bossplosion_C",depth_base_t.additive_explosion,0,1,pos_space_t.world);
+		c_spr = sprite_t.create("giant_nautilus/bossplosion_C",depth_base_t.additive_explosion,0,1,pos_space_t.world,0);
 		c_spr.set_pos(i_pos);
 		Vector4 white = new Vector4(1,1,1,1);
 		// Full-screen 1280x720 white rect in screen space, hidden until the flash.
-		white_rect = color_rect_t.create(8,8, white, 0,0,1280,720, depth_base_t.bossplosion, 0, 0, pos_space_t.screen);
+		white_rect = color_rect_t.create(8,8, white, 0,0,1280,720, depth_base_t.bossplosion, 0, 0, pos_space_t.screen, 0);
 		white_rect.set_visible(false);
 		update();
 	}
@@ -148,7 +148,7 @@ public class bossplosion_t : entity_t
 	}
 	public override void update()
 	{
-		time += mh.SECS_PER_TICK;
+		time += game_t.frame_dt;
 		// At 4 s, almost_over is set and one more tick passes before deactivating. This gives an
 		// outside reader one tick to see is_almost_over.
 		if (time >= 4.0f)

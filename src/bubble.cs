@@ -211,7 +211,7 @@ namespace game
             // Wraps X into the level width because the level wraps horizontally.
             level_t.g.norm_x(ref pos);
             spr = sprite_t.create(bubble_eff_t.sprite_names[(int)sprite_set, 0],
-                                  depth_base_t.bubble, -1, 0, pos_space_t.world);
+                                  depth_base_t.bubble, -1, 0, pos_space_t.world, 0);
             spr.set_seq_by_idx(0);
             spr.set_pos(pos);
             amp_x = mh.rand_range_f(3.0f, 6.0f);
@@ -289,7 +289,7 @@ namespace game
             amp_x = mh.rand_range_f(3.0f, 6.0f);
             time_x = 0.0f;
             spr = sprite_t.create(bubble_eff_t.sprite_names[(int)sprite_set, 1],
-                                  depth_base_t.bubble, -1, 1, pos_space_t.world);
+                                  depth_base_t.bubble, -1, 1, pos_space_t.world, 0);
             spr.set_pos(pos);
             active = true;
         }

@@ -102,7 +102,7 @@ namespace game
             damage = i_damage;
             // dist is the remaining range and is reduced by speed every frame.
             dist   = i_dist_max;
-            spr    = sprite_t.create(spr_name, depth_base, -1, 0, pos_space_t.world);
+            spr    = sprite_t.create(spr_name, depth_base, -1, 0, pos_space_t.world, 0);
             spr.set_helper_ids(helper_names);
             spr.set_pos(pos);
             coll = coll_t.create(this, null, "coll",
@@ -236,7 +236,7 @@ namespace game
             {
                 // Feeds the trail each frame at the sprite's bubble_pos helper, so the trail
                 // starts at the torpedo's tail.
-                bubble_eff.set_update_params(1.0f, spr.get_helper_pos(0));
+                bubble_eff.set_update_params(1.0f, spr.get_helper_pos((int)helper_id_t.bubble_pos, 0));
             }
         }
 

@@ -24,6 +24,8 @@ namespace game
             enemy_mine   = 0x0020,
             enemy_bullet = 0x0040,
             explosion    = 0x0080,
+            wall         = 0x0100,
+            ground       = 0x0200,
         }
 
         private entity_t       entity;

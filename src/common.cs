@@ -85,6 +85,15 @@ namespace game
         num
     }
 
+    /// <summary>
+    /// Vertex buffer streams: position, then colour.
+    /// </summary>
+    public enum vattr_t
+    {
+        position,
+        col
+    }
+
     public enum pos_space_t
     {
         world,//rot, skew, scale is determined here
@@ -114,7 +123,11 @@ namespace game
     {
         low,
         medium,
-        high
+        high,
+
+        ocean = low,
+        depths = medium,
+        entertainment = high
     }
 
     /// <summary>
@@ -203,9 +216,9 @@ namespace game
 
             // Ticks per frame are converted to seconds, then expressed as a percent of one step.
             // frame_cnt must be non-zero.
-            double avg_t_frame_percent = (double)sum_t / (double)frame_cnt / (double)System.Diagnostics.Stopwatch.Frequency / eg.step_time * 100;
-            double min_t_percent = (double)min_t / (double)System.Diagnostics.Stopwatch.Frequency / eg.step_time * 100;
-            double max_t_percent = (double)max_t / (double)System.Diagnostics.Stopwatch.Frequency / eg.step_time * 100;
+            double avg_t_frame_percent = (double)sum_t / (double)frame_cnt / (double)System.Diagnostics.Stopwatch.Frequency / game_t.frame_dt * 100;
+            double min_t_percent = (double)min_t / (double)System.Diagnostics.Stopwatch.Frequency / game_t.frame_dt * 100;
+            double max_t_percent = (double)max_t / (double)System.Diagnostics.Stopwatch.Frequency / game_t.frame_dt * 100;
 
             Console.WriteLine( "{0}  cnt {1}  avg cnt {2}  frame avg {3}  one call range {4} - {5}   call distrib {6} {7} {8} {9} {10}",
                 name, cnt, cnt/frame_cnt, avg_t_frame_percent, min_t_percent, max_t_percent, num_under, num_low, num_med, num_high, num_over );

@@ -51,14 +51,14 @@ namespace game
 			coll = coll_t.create(this,
 				null, "coll",
 				coll_t.group_t.enemy,
-				coll_t.group_t.entity|coll_t.group_t.player_structure,
+				coll_t.group_t.player|coll_t.group_t.player_bullet|coll_t.group_t.explosion,
 				spr, pos);
 			Vector2 gun_pos = spr.get_helper_pos(3, 0);
 			level_t.g.norm_x(ref gun_pos);
 			gun_coll = coll_t.create(this,
 				null, "coll",
 				coll_t.group_t.enemy,
-				coll_t.group_t.entity|coll_t.group_t.player_structure,
+				coll_t.group_t.player|coll_t.group_t.player_bullet|coll_t.group_t.explosion,
 				gun_spr, gun_pos);
 
 			start_crawl();

@@ -31,7 +31,7 @@ namespace game
 			coll = coll_t.create(this,
 				null, "coll",
 				coll_t.group_t.enemy,
-				coll_t.group_t.entity|coll_t.group_t.player_structure,
+				coll_t.group_t.player|coll_t.group_t.player_bullet|coll_t.group_t.explosion,
 				spr, pos);
 
 			vel.X = vel.Y = 0.0f;

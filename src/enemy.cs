@@ -170,7 +170,7 @@ public abstract class enemy_t : entity_t
 	protected void init_spr(string i_spr_name)
 	{
 		spr_name = i_spr_name;
-		spr = sprite_t.create(spr_name, depth_base_t.enemy, -1, 0, pos_space_t.world);
+		spr = sprite_t.create(spr_name, depth_base_t.enemy, -1, 0, pos_space_t.world, 0);
 		spr.set_seq_ids(seq_names);
 		spr.set_helper_ids(helper_names);
 		spr.set_pos(pos);
@@ -297,7 +297,7 @@ public abstract class enemy_t : entity_t
 		move_sin_a = mh.rand_range_f(0.0f, 6.28f);
 		// Phase step per tick is scaled by 60*SECS_PER_TICK, so the wave period stays the same at
 		// any tick rate. At 60 ticks per second this gives 0.01 to 0.015 rad per tick.
-		move_sin_a_step = mh.rand_range_f(0.01f, 0.015f) * 60.0f * mh.SECS_PER_TICK;
+		move_sin_a_step = mh.rand_range_f(0.01f, 0.015f) * 60.0f * game_t.frame_dt;
 		move_sin_r = mh.rand_range_f(0.5f, 0.8f);
 	}
 	protected void move_sin()
@@ -333,7 +333,7 @@ public abstract class enemy_t : entity_t
 		// starts only when the player is within 500 horizontally and 60 vertically.
 		if (avoid_time > 0)
 		{
-			avoid_time -= mh.SECS_PER_TICK;
+			avoid_time -= game_t.frame_dt;
 			if (avoid_time <= 0)
 			{
 				avoid_delay = 0.5f;
@@ -342,7 +342,7 @@ public abstract class enemy_t : entity_t
 		}
 		else if (avoid_delay > 0)
 		{
-			avoid_delay -= mh.SECS_PER_TICK;
+			avoid_delay -= game_t.frame_dt;
 		}
 		else if (Math.Abs(epos.X - pos.X) < 500 && Math.Abs(epos.Y - pos.Y) < 60)
 		{
@@ -376,12 +376,12 @@ public abstract class enemy_t : entity_t
 	{
 		// Random start angle within one gap, so the ring is rotated randomly. Each bullet sits
 		// PIx2/bullet_cnt after the last. bullet_cnt must be above zero.
-		float angle = mh.rand_range_f(0, mh.PIx2/bullet_cnt);
+		float angle = mh.rand_range_f(0, mh.two_pi/bullet_cnt);
 		for (int i = 0; i < bullet_cnt; ++i)
 		{
 			Vector2 bvel = new Vector2((float)Math.Cos(angle) * bullet_speed,
 									   (float)Math.Sin(angle) * bullet_speed);
-			angle += mh.PIx2/bullet_cnt;
+			angle += mh.two_pi/bullet_cnt;
 			bullet_t.create(this,
 				coll_t.group_t.enemy_bullet, enemy_bullet_coll_group,
 				"enemy_bullets/big_red_bullet",
@@ -667,7 +667,7 @@ public class angelfish_t : enemy_t
 		{
 			shoot_delay = 0;
 		}
-		shoot_delay -= mh.SECS_PER_TICK;
+		shoot_delay -= game_t.frame_dt;
 		if (shoot_delay <= 0)
 		{
 			// Adding rather than resetting keeps the 2 s rhythm even after the timer overshoots.

@@ -23,7 +23,7 @@ namespace game
 				part_t part = parts[i];
 				part.life = 200f;
 				int anim_id = ( i == (int)part_id_t.body ) ? 2 : 0;
-				part.spr = sprite_t.create("giant_nautilus/giant_nautilus", depth_base_t.boss, depth_group, anim_id, pos_space_t.world);
+				part.spr = sprite_t.create("giant_nautilus/giant_nautilus", depth_base_t.boss, depth_group, anim_id, pos_space_t.world, 0);
 				part.spr.set_seq_ids(xseq_names);
 				part.spr.set_helper_ids(xhelper_names);
 				// Each part's normal sequence is at index i*2, and its hit sequence is at i*2+1,
@@ -33,7 +33,7 @@ namespace game
 				part.spr.set_h_flip(true);
 				if ( i == (int)part_id_t.body )
 					body_spr = part.spr;
-				part.coll = coll_t.create(this, i, coll_names[i], coll_t.group_t.enemy, coll_t.group_t.bullet | coll_t.group_t.explosion, part.spr, pos);
+				part.coll = coll_t.create(this, i, coll_names[i], coll_t.group_t.enemy, coll_t.group_t.player_bullet | coll_t.group_t.explosion, part.spr, pos);
 
 				// Only the four turret parts get a fire timer, an aim angle and a smoke effect;
 				// the other parts leave these at their defaults.
@@ -51,14 +51,14 @@ namespace game
 				}
 			}
 			
-			neon_spr = sprite_t.create("giant_nautilus/giant_nautilus", depth_base_t.boss, depth_group, 1, pos_space_t.world);
+			neon_spr = sprite_t.create("giant_nautilus/giant_nautilus", depth_base_t.boss, depth_group, 1, pos_space_t.world, 0);
 			neon_spr.set_seq_ids(xseq_names);
 			neon_spr.set_seq_by_id((int)xseq_id_t.body_neon);
 			neon_spr.set_pos(pos);
 			neon_spr.set_h_flip(true);
 			// The eye collider uses id -1 and the body's sprite, so hits on it can be told apart
 			// from hits on the body part, which has id 0.
-			coll = coll_t.create(this, eye_coll_id, "e_coll", coll_t.group_t.enemy, coll_t.group_t.bullet | coll_t.group_t.explosion, body_spr, pos);
+			coll = coll_t.create(this, eye_coll_id, "e_coll", coll_t.group_t.enemy, coll_t.group_t.player_bullet | coll_t.group_t.explosion, body_spr, pos);
 			
 			bubble_eff = bubble_eff_t.create(bubble_sprite_set_t.big_enemy, 0.03f, 0.03f);
 			bubble_eff2 = bubble_eff_t.create(bubble_sprite_set_t.big_enemy, 0.03f, 0.03f);

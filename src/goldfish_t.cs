@@ -20,7 +20,7 @@ namespace game
 			// constructor.
 			life = 5f;
 			init_spr("goldfish/goldfish");
-			coll = coll_t.create(this, null, "coll", coll_t.group_t.enemy, coll_t.group_t.bullet | coll_t.group_t.explosion, spr, pos);
+			coll = coll_t.create(this, null, "coll", coll_t.group_t.enemy, coll_t.group_t.player_bullet | coll_t.group_t.explosion, spr, pos);
 						
 			vel.X = mh.rand_range_f(2f, 3f);
 			if ( mh.rand_range_f(0f, 1f) < 0.5f )

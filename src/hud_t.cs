@@ -10,11 +10,11 @@ namespace game
 		{
 			g = this;
 			
-			panel = sprite_t.create("hud/panel", depth_base_t.hud, 10, 9, pos_space_t.screen);
+			panel = sprite_t.create("hud/panel", depth_base_t.hud, 10, 9, pos_space_t.screen, 0);
 			panel.set_helper_ids(panel_helper_names);
 			panel.set_pos(panel_x, panel_y);
 						
-			pilot_icon = sprite_t.create("hud/pilot_icon", depth_base_t.hud, 10, 0, pos_space_t.screen);
+			pilot_icon = sprite_t.create("hud/pilot_icon", depth_base_t.hud, 10, 0, pos_space_t.screen, 0);
 			pilot_icon.set_pos(panel_x, panel_y);
 			
 			// The heart positions are spaced by the gap between the two heart_pos helpers.
@@ -23,7 +23,7 @@ namespace game
 			Vector2 end = panel.get_helper_pos(0, 1);
 			for (int i=0; i<5; i++)
 			{
-				health_units[i] = sprite_t.create("hud/healthunit", depth_base_t.hud, 10, 0, pos_space_t.screen);
+				health_units[i] = sprite_t.create("hud/healthunit", depth_base_t.hud, 10, 0, pos_space_t.screen, 0);
 				health_units[i].set_pos( start.X + i*(end.X-start.X), start.Y );
 			}
 			
@@ -40,13 +40,13 @@ namespace game
 				gun_blocks = new sprite_t[gun];
 				for (int i=0; i<gun; i++)
 				{
-					gun_blocks[i] = sprite_t.create("hud/gun_block", depth_base_t.hud, 10, 0, pos_space_t.screen);
+					gun_blocks[i] = sprite_t.create("hud/gun_block", depth_base_t.hud, 10, 0, pos_space_t.screen, 0);
 					// Block i sits in slot 4-i, so with 2 blocks, slots 4 and 3 are covered.
 					gun_blocks[i].set_pos( start.X + (4-i)*(end.X-start.X), start.Y );
 				}
 			}
 			
-			gun_energy = sprite_t.create("hud/gun_energy", depth_base_t.hud, 10, 0, pos_space_t.screen);
+			gun_energy = sprite_t.create("hud/gun_energy", depth_base_t.hud, 10, 0, pos_space_t.screen, 0);
 			gun_energy.set_pos(start.X, start.Y);
 			
 			start = panel.get_helper_pos(2, 0);
@@ -64,7 +64,7 @@ namespace game
 			else
 				map_bg_name = "minimap/map_background_high";
 			
-			map_bg = sprite_t.create(map_bg_name, depth_base_t.hud, 11, 5, pos_space_t.screen);
+			map_bg = sprite_t.create(map_bg_name, depth_base_t.hud, 11, 5, pos_space_t.screen, 0);
 			map_bg.set_pos(minimap_x, minimap_y);
 			
 			map_dots = new List<sprite_t>(256);
@@ -244,7 +244,7 @@ namespace game
 			// A new dot is created only when all the existing ones are in use for this frame.
 			if (map_dot_idx >= map_dots.Count)
 			{
-				spr = sprite_t.create("minimap/map_dot", depth_base_t.hud, 11, seq, pos_space_t.screen);
+				spr = sprite_t.create("minimap/map_dot", depth_base_t.hud, 11, seq, pos_space_t.screen, 0);
 				map_dots.Add(spr);
 			}
 			sprite_t sprite = map_dots[map_dot_idx];

@@ -245,48 +245,48 @@ namespace game
             init_tile_sprs();
 
             cursor_spr = sprite_t.create(
-                "level_select/tile_cursor", depth_base_t.hud, 2, 0, pos_space_t.screen);
+                "level_select/tile_cursor", depth_base_t.hud, 2, 0, pos_space_t.screen, 0);
 
             info_panel_spr = sprite_t.create(
-                "level_select/levels_info_panel", depth_base_t.hud, 4, 0, pos_space_t.screen);
+                "level_select/levels_info_panel", depth_base_t.hud, 4, 0, pos_space_t.screen, 0);
             info_panel_spr.set_helper_ids(info_panel_hid_names);
             info_panel_spr.set_pos(info_panel_x, info_panel_y);
 
             info_high_score_beaten_spr = sprite_t.create(
-                "level_select/levels_highscorebeaten", depth_base_t.hud, 3, 0, pos_space_t.screen);
+                "level_select/levels_highscorebeaten", depth_base_t.hud, 3, 0, pos_space_t.screen, 0);
             info_high_score_beaten_spr.set_pos(info_panel_x, info_panel_y);
             info_high_score_beaten_spr.set_visible(false);
 
             info_worldpic_spr = sprite_t.create(
-                "level_select/levels_mappic", depth_base_t.hud, 3, 0, pos_space_t.screen);
+                "level_select/levels_mappic", depth_base_t.hud, 3, 0, pos_space_t.screen, 0);
             info_worldpic_spr.set_pos(info_panel_x, info_panel_y);
 
             info_level_money = stext_t.create(
                 stext_t.font_id_t.small_white, stext_t.alignment_t.left,
-                depth_base_t.hud, seq_id: 2, pos_space: pos_space_t.screen,
-                text: "", pos: info_panel_spr.get_helper_pos((int)info_panel_hid_t.level_money_pos, 0));
+                depth_base_t.hud, i_depth_group: 2, i_depth_item: 0, i_pos_space: pos_space_t.screen,
+                i_text: "", i_pos: info_panel_spr.get_helper_pos((int)info_panel_hid_t.level_money_pos, 0));
 
             info_high_money = stext_t.create(
                 stext_t.font_id_t.small_white, stext_t.alignment_t.left,
-                depth_base_t.hud, seq_id: 2, pos_space: pos_space_t.screen,
-                text: "", pos: info_panel_spr.get_helper_pos((int)info_panel_hid_t.high_money_pos, 0));
+                depth_base_t.hud, i_depth_group: 2, i_depth_item: 0, i_pos_space: pos_space_t.screen,
+                i_text: "", i_pos: info_panel_spr.get_helper_pos((int)info_panel_hid_t.high_money_pos, 0));
 
             info_completed_spr = sprite_t.create(
-                "level_select/levels_mapcomplete", depth_base_t.hud, 2, 0, pos_space_t.screen);
+                "level_select/levels_mapcomplete", depth_base_t.hud, 2, 0, pos_space_t.screen, 0);
             info_completed_spr.set_pos(info_panel_x, info_panel_y);
 
             info_all_saved_spr = sprite_t.create(
-                "level_select/levels_mapallsaved", depth_base_t.hud, 2, 0, pos_space_t.screen);
+                "level_select/levels_mapallsaved", depth_base_t.hud, 2, 0, pos_space_t.screen, 0);
             info_all_saved_spr.set_pos(info_panel_x, info_panel_y);
 
             Vector4 menu_back_col = new Vector4(0.0f, 0.0f, 0.0f, 0.6f);
-            panel_rect = color_rect_t.create(width: 8, height: 8, color: menu_back_col,
-                x: 0, y: 0, pic_width: 1280, pic_height: 720,
-                depth: depth_base_t.hud, draw_order: 1, pos_space: pos_space_t.screen);
+            panel_rect = color_rect_t.create(w: 8, h: 8, c: menu_back_col,
+                x0: 0, y0: 0, x1: 1280, y1: 720,
+                depth_base: depth_base_t.hud, depth_group: 1, depth_item: 0, pos_space: pos_space_t.screen, mod_width: 0);
             panel_rect.set_visible(false);
 
             controls_spr = sprite_t.create(
-                "level_select/controls_panel", depth_base_t.hud, 0, 0, pos_space_t.screen);
+                "level_select/controls_panel", depth_base_t.hud, 0, 0, pos_space_t.screen, 0);
             controls_spr.set_scale(2.0f);
             controls_spr.set_pos(640.0f, 360.0f);
             controls_spr.set_visible(false);
@@ -356,7 +356,7 @@ namespace game
                 }
 
                 tile_sprs[cur_idx] = sprite_t.create(
-                    tile_name, depth_base_t.hud, 3, 0, pos_space_t.screen);
+                    tile_name, depth_base_t.hud, 3, 0, pos_space_t.screen, 0);
                 tile_sprs[cur_idx].set_pos(calc_tile_pos(tile_data.column, tile_data.row));
 
                 cur_idx++;

@@ -46,7 +46,7 @@ namespace game {
             // Swap in the theme's sprite group only when it isn't already loaded. The loading
             // sprite is rendered twice so it is on screen during the load.
             if(!sprite_t.is_data_loaded(theme.group)) {
-				sprite_t loading_spr = sprite_t.create("level/loading", depth_base_t.loading, 0, 0, pos_space_t.screen);
+				sprite_t loading_spr = sprite_t.create("level/loading", depth_base_t.loading, 0, 0, pos_space_t.screen, 0);
 				loading_spr.set_scale(2.0f);
 				loading_spr.set_pos(640.0f, 360.0f);
 				renderer_t.g.render();
@@ -98,7 +98,7 @@ namespace game {
 			tick = 0;
 			end_timer = 0.0f;
 
-			darkness = new darkness_t(depth_base_t.frame_darken, 0, 0, pos_space_t.screen);
+			darkness = new darkness_t(depth_base_t.frame_darken, 0, 0, pos_space_t.screen, 0);
 
 			sound_t.g.play_sfx("start_level", false);
 			music_t.play(data.music_name, true);
@@ -241,7 +241,7 @@ namespace game {
 			}
 
 			if(intro_spr == null) {
-				intro_spr = sprite_t.create(data.intro_name, depth_base_t.hud, 0, 0, pos_space_t.screen);
+				intro_spr = sprite_t.create(data.intro_name, depth_base_t.hud, 0, 0, pos_space_t.screen, 0);
 				intro_spr.set_scale(2.0f);
 			} else {
 				if(input_t.g.is_pressed(input_t.id_t.menu_select)) {
@@ -280,16 +280,16 @@ namespace game {
 					// Infinite levels have no win condition. The money is recorded as a
 					// completion.
 					if(data.infinite) {
-						music_t.play("jingle_lose");
+						music_t.play("jingle_lose", false);
 						level_select_t.complete_cur_level(player_t.g.get_money());
 						init_outro();
 					} else {
 						if(player_lose) {
-							music_t.play("jingle_lose");
+							music_t.play("jingle_lose", false);
 							new lose_t();
 							state = state_t.win_lose;
 						} else {
-							music_t.play("jingle_win");
+							music_t.play("jingle_win", false);
 							win();
 						}
 					}
@@ -322,10 +322,10 @@ namespace game {
 
      		if(success) {
 				state = state_t.outro;
-				outro_spr = sprite_t.create(data.outro_name, depth_base_t.hud, 0, 1, pos_space_t.screen);
+				outro_spr = sprite_t.create(data.outro_name, depth_base_t.hud, 0, 1, pos_space_t.screen, 0);
 				outro_spr.set_scale(2.0f);
 
-				outro_button_spr = sprite_t.create("ui/outro_button", depth_base_t.hud, 0, 0, pos_space_t.screen);
+				outro_button_spr = sprite_t.create("ui/outro_button", depth_base_t.hud, 0, 0, pos_space_t.screen, 0);
 				outro_button_spr.set_scale(2.0f);
 				outro_button_spr.set_visible(false);
 				outro_button_timer = 1.0f;

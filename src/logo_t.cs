@@ -12,7 +12,7 @@ namespace game
 
         public logo_t()
         {
-            screen1_spr = sprite_t.create("logo/screen1", depth_base_t.hud, 4);
+            screen1_spr = sprite_t.create("logo/screen1", depth_base_t.hud, 4, 0, pos_space_t.screen, 0);
             screen1_spr.set_scale(2.0f);
 
             // The first three updates do nothing. The load runs once, on the fourth update, and
@@ -41,7 +41,7 @@ namespace game
                 long start_ticks = Stopwatch.GetTimestamp();
 
                 // @sync(load_wait_changes)
-                sprite_t.load_data(hud_lo_seq_idx: 2, canvaslevel_hi_seq_idx: 89);
+                sprite_t.load_data(group_start: 2, group_end: 89);
                 sound_t.g.load_data();
 
                 long end_ticks = Stopwatch.GetTimestamp();

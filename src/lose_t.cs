@@ -8,7 +8,7 @@ namespace game
         /// Set by the constructor and cleared by dispose, so it is null while no lose screen
         /// exists.
         /// </summary>
-        public static lose_t Instance;
+        public static lose_t g;
 
         sprite_t panel_spr;
         sprite_t a_retry_spr;
@@ -16,13 +16,13 @@ namespace game
 
         public lose_t()
         {
-            Instance = this;
+            g = this;
 
-            panel_spr = sprite_t.create("ui/lose_panel", depth_base_t.hud, 9);
+            panel_spr = sprite_t.create("ui/lose_panel", depth_base_t.hud, 9, 0, pos_space_t.screen, 0);
             panel_spr.set_scale(2.0f);
             panel_spr.set_pos(640.0f, 360.0f);
 
-            a_retry_spr = sprite_t.create("ui/lose_text", depth_base_t.hud, 8);
+            a_retry_spr = sprite_t.create("ui/lose_text", depth_base_t.hud, 8, 0, pos_space_t.screen, 0);
             a_retry_spr.set_scale(2.0f);
             a_retry_spr.set_pos(640.0f, 360.0f);
             a_retry_spr.set_visible(false);
@@ -35,7 +35,7 @@ namespace game
             panel_spr.dispose();
             a_retry_spr.dispose();
 
-            Instance = null;
+            g = null;
         }
 
         public override void update()
@@ -44,7 +44,7 @@ namespace game
             // reaches 1.0, and the check is skipped from then on.
             if (wait_timer < 1.0f)
             {
-                wait_timer += game_t.tick_sec;
+                wait_timer += game_t.frame_dt;
                 if (wait_timer < 1.0f)
                 {
                     return;

@@ -67,10 +67,10 @@ namespace game
                 first_create = false;
 
                 // @sync(load_wait_changes) - this'll be loaded when the game starts
-                sprite_t.unload_data(hud_lo_seq_idx: 1, canvaslevel_hi_seq_idx: 1);
+                sprite_t.unload_data(group_start: 1, group_end: 1);
             }
 
-            bg_spr = sprite_t.create("main_menu/mainmenu", depth_base_t.hud, 10, 0, pos_space_t.screen);
+            bg_spr = sprite_t.create("main_menu/mainmenu", depth_base_t.hud, 10, 0, pos_space_t.screen, 0);
             bg_spr.set_scale(2.0f);
 
             string cur_tile_name = level_select_t.get_cur_tile_name();
@@ -79,7 +79,7 @@ namespace game
             bg_theme_t bg_theme = bg_theme_t.themes[world_idx];
 
             main_panel_spr = sprite_t.create(
-                "main_menu/main_panel", depth_base_t.hud, 4, 0, pos_space_t.screen);
+                "main_menu/main_panel", depth_base_t.hud, 4, 0, pos_space_t.screen, 0);
             main_panel_spr.set_scale(2.0f);
             main_panel_spr.set_pos(0.0f, 0.0f);
 
@@ -90,7 +90,7 @@ namespace game
             {
                 string main_item_spr_name = main_item_spr_names[idx];
                 main_item_sprs[idx] = sprite_t.create(main_item_spr_name,
-                    depth_base_t.hud, 3, 0, pos_space_t.screen);
+                    depth_base_t.hud, 3, 0, pos_space_t.screen, 0);
                 main_item_sprs[idx].set_scale(2.0f);
                 main_item_sprs[idx].set_pos(640.0f, cur_y);
 
@@ -102,31 +102,31 @@ namespace game
             settings_menu = new settings_menu_t();
 
             reset_panel_spr = sprite_t.create(
-                "main_menu/reset_panel", depth_base_t.hud, 2, 0, pos_space_t.screen);
+                "main_menu/reset_panel", depth_base_t.hud, 2, 0, pos_space_t.screen, 0);
             reset_panel_spr.set_scale(2.0f);
             reset_panel_spr.set_pos(0.0f, 0.0f);
             reset_panel_spr.set_visible(false);
 
             reset_warning_spr = sprite_t.create(
-                "main_menu/reset_warning", depth_base_t.hud, 1, 0, pos_space_t.screen);
+                "main_menu/reset_warning", depth_base_t.hud, 1, 0, pos_space_t.screen, 0);
             reset_warning_spr.set_scale(2.0f);
             reset_warning_spr.set_pos(0.0f, 0.0f);
             reset_warning_spr.set_visible(false);
 
             reset_progress_spr = sprite_t.create(
-                "main_menu/reset_progress", depth_base_t.hud, 1, 0, pos_space_t.screen);
+                "main_menu/reset_progress", depth_base_t.hud, 1, 0, pos_space_t.screen, 0);
             reset_progress_spr.set_scale(2.0f);
             reset_progress_spr.set_pos(640.0f, 352.0f);
             reset_progress_spr.set_visible(false);
 
             reset_progress_text_spr = sprite_t.create(
-                "main_menu/reset_progress_text", depth_base_t.hud, 1, 0, pos_space_t.screen);
+                "main_menu/reset_progress_text", depth_base_t.hud, 1, 0, pos_space_t.screen, 0);
             reset_progress_text_spr.set_scale(2.0f);
             reset_progress_text_spr.set_pos(0.0f, 0.0f);
             reset_progress_text_spr.set_visible(false);
 
             reset_done_spr = sprite_t.create(
-                "main_menu/reset_done", depth_base_t.hud, 1, 0, pos_space_t.screen);
+                "main_menu/reset_done", depth_base_t.hud, 1, 0, pos_space_t.screen, 0);
             reset_done_spr.set_scale(2.0f);
             reset_done_spr.set_pos(0.0f, 0.0f);
             reset_done_spr.set_visible(false);

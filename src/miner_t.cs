@@ -59,9 +59,9 @@ namespace game
             start_pos = pos;
 
             // Only the sign matters: turn() flips it at once, so -1 ends up walking right at 0.4.
-            vel_x = (MathHelper.rand_range_i(0, 2) == 0) ? -1 : 1;
+            vel_x = (mh.rand_range_i(0, 2) == 0) ? -1 : 1;
 
-            spr = sprite_t.create("miner/miner", depth_base_t.miner, -1, 0, pos_space_t.world);
+            spr = sprite_t.create("miner/miner", depth_base_t.miner, -1, 0, pos_space_t.world, 0);
             spr.set_seq_ids(seq_names);
             spr.set_helper_ids(helper_names);
             spr.set_pos(pos);
@@ -119,7 +119,7 @@ namespace game
             // Speed is always 0.4 after a turn. The next limit lies 50 to 90 units from start_pos,
             // on the side now being walked toward.
             vel_x = -Math.Sign(vel_x) * 0.4f;
-            lim_x = start_pos.X + (Math.Sign(vel_x) * MathHelper.rand_range_f(50, 90));
+            lim_x = start_pos.X + (Math.Sign(vel_x) * mh.rand_range_f(50, 90));
             level_t.g.norm_x(ref lim_x);
             spr.set_seq_by_id((vel_x < 0) ? ((int)seq_id_t.left) : ((int)seq_id_t.right));
         }

@@ -49,7 +49,7 @@ namespace game {
                 asset_idx = 1;
                 depth = depth_base_t.small_moonbeam;
             }
-            spr = sprite_t.create( level_t.g.get_theme().beam_names[ asset_idx ], depth );
+            spr = sprite_t.create( level_t.g.get_theme().beam_names[ asset_idx ], depth, -1, 0, pos_space_t.world, 0 );
             spr.set_visible( false );
 
             spr.set_pos_y( level_t.g.get_water_top() );
@@ -72,7 +72,7 @@ namespace game {
                 // Steps whole updates until the excess is used up, so the start point is rounded
                 // up to one update.
                 while( d > 0.0f ) {
-                    d -= eng_t.sec_per_update;
+                    d -= game_t.frame_dt;
 
                     update();
                 }
@@ -106,14 +106,14 @@ namespace game {
             // A positive delay means hidden; init only runs on the update where the delay runs
             // out.
             if( delay > 0.0f ) {
-                delay -= eng_t.sec_per_update;
+                delay -= game_t.frame_dt;
                 if( delay > 0.0f ) {
                     return;
                 }
                 init();
             }
             
-            shine_left -= eng_t.sec_per_update;
+            shine_left -= game_t.frame_dt;
             if( shine_left <= 0.0f ) {
                 spr.set_visible( false );
                 // The next delay is under delay_max, so a beam reappears almost at once after

@@ -40,7 +40,7 @@ namespace game {
             move_avoid();
             update_spr();
 
-            shoot_delay -= eng_t.sec_per_update;
+            shoot_delay -= game_t.frame_dt;
             if( shoot_delay <= 0.0f ) {
                 // Adding rather than assigning keeps the period exact when the timer overshoots
                 // zero.
@@ -49,7 +49,7 @@ namespace game {
                 Vector2 muzzle_pos = spr.get_helper_pos( 0, 0 );
 
                 // Angle points left when the sprite is flipped, right otherwise.
-                float dir_x = spr.get_h_flip() ? MathHelper.Pi : 0.0f;
+                float dir_x = spr.get_h_flip() ? mh.pi : 0.0f;
                 Vector2 target_pos = spr.get_helper_pos( 4, 0 );
                 // Torpedo speed follows the fish's current horizontal speed.
                 shoot_torpedo( muzzle_pos, target_pos, -60.0f, 60.0f, dir_x, Math.Abs( vel.X ) );

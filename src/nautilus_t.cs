@@ -42,7 +42,7 @@ namespace game {
             move_sin();
             update_spr();
 
-            shoot_delay -= eng_t.sec_per_update;
+            shoot_delay -= game_t.frame_dt;
             if( shoot_delay <= 0.0f ) {
                 // Adding keeps an exact 8 second period despite overshoot.
                 shoot_delay += shoot_delay_max;

@@ -46,7 +46,7 @@ namespace game {
             move_left_right();
             update_spr();
 
-            shoot_delay -= eng_t.sec_per_update;
+            shoot_delay -= game_t.frame_dt;
             if( shoot_delay <= 0.0f ) {
                 // Adding keeps an exact 15 second period despite overshoot.
                 shoot_delay += shoot_delay_max;

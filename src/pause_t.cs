@@ -42,7 +42,7 @@ namespace game {
         public pause_t() {
             g = this;
 
-            panel_spr = sprite_t.create( "pause/panel", depth_base_t.pause, 1, 2, pos_space_t.screen );
+            panel_spr = sprite_t.create( "pause/panel", depth_base_t.pause, 1, 2, pos_space_t.screen, 0 );
             panel_spr.set_scale( 2.0f );
             panel_spr.set_visible( false );
             
@@ -50,7 +50,7 @@ namespace game {
             // Items stack downward from y 288 in 48 pixel steps: 288, 336, 384, 432.
             int y = 288;
             for( int i=0; i<(int)item_id_t.num; i++ ) {
-                item_sprs[ i ] = sprite_t.create( item_spr_names[ i ], depth_base_t.pause, 1, 1, pos_space_t.screen );
+                item_sprs[ i ] = sprite_t.create( item_spr_names[ i ], depth_base_t.pause, 1, 1, pos_space_t.screen, 0 );
                 item_sprs[ i ].set_scale( 2.0f );
                 item_sprs[ i ].set_pos( 640, y );
                 item_sprs[ i ].set_visible( false );
@@ -58,11 +58,11 @@ namespace game {
             }
             item_idx = 0;
 
-            retry_panel_spr = sprite_t.create( "pause/retry_panel", depth_base_t.pause, 1, 0, pos_space_t.screen );
+            retry_panel_spr = sprite_t.create( "pause/retry_panel", depth_base_t.pause, 1, 0, pos_space_t.screen, 0 );
             retry_panel_spr.set_scale( 2.0f );
             retry_panel_spr.set_visible( false );
 
-            exit_panel_spr = sprite_t.create( "pause/exit_panel", depth_base_t.pause, 1, 0, pos_space_t.screen );
+            exit_panel_spr = sprite_t.create( "pause/exit_panel", depth_base_t.pause, 1, 0, pos_space_t.screen, 0 );
             exit_panel_spr.set_scale( 2.0f );
             exit_panel_spr.set_visible( false );
 
@@ -105,7 +105,7 @@ namespace game {
             if( retry_panel_spr.is_visible() ) {
                 if( input_t.g.is_pressed( input_t.id_t.menu_back ) ) {
                     retry_panel_spr.set_visible( false );
-                    sound_t.g.play_sfx( "interface_back" );
+                    sound_t.g.play_sfx( "interface_back", false );
                 }
                 else if( input_t.g.is_pressed( input_t.id_t.menu_special ) ) {
                     // Confirming retry reloads the level screen.
@@ -115,7 +115,7 @@ namespace game {
             else if( exit_panel_spr.is_visible() ) {
                 if( input_t.g.is_pressed( input_t.id_t.menu_back ) ) {
                     exit_panel_spr.set_visible( false );
-                    sound_t.g.play_sfx( "interface_back" );
+                    sound_t.g.play_sfx( "interface_back", false );
                 }
                 else if( input_t.g.is_pressed( input_t.id_t.menu_special ) ) {
                     game_t.g.set_next_screen( screen_id_t.level_select );
@@ -161,27 +161,27 @@ namespace game {
                     // Adding num before subtracting keeps the index non-negative, so moving up
                     // from 0 wraps to 3.
                     item_idx = ( item_idx + (int)item_id_t.num - 1 ) % (int)item_id_t.num;
-                    sound_t.g.play_sfx( "interface_move" );
+                    sound_t.g.play_sfx( "interface_move", false );
                 }
                 else if( input_t.g.is_pressed( input_t.id_t.menu_down ) ) {
                     item_idx = ( item_idx + 1 ) % (int)item_id_t.num;
-                    sound_t.g.play_sfx( "interface_move" );
+                    sound_t.g.play_sfx( "interface_move", false );
                 }
                 else if( input_t.g.is_pressed( input_t.id_t.menu_select ) ) {
                     // Continue is not handled here; the toggle check above already closed the
                     // menu.
                     if( item_idx == (int)item_id_t.retry ) {
                         retry_panel_spr.set_visible( true );
-                        sound_t.g.play_sfx( "interface_confirm" );
+                        sound_t.g.play_sfx( "interface_confirm", false );
                     }
                     else if( item_idx == (int)item_id_t.settings ) {
                         set_items_visible( false );
                         settings_menu.activate();
-                        sound_t.g.play_sfx( "interface_confirm" );
+                        sound_t.g.play_sfx( "interface_confirm", false );
                     }
                     else if( item_idx == (int)item_id_t.exit ) {
                         exit_panel_spr.set_visible( true );
-                        sound_t.g.play_sfx( "interface_confirm" );
+                        sound_t.g.play_sfx( "interface_confirm", false );
                     }
                 }   
 

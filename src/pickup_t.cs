@@ -47,16 +47,16 @@ namespace game {
 
             // An unknown type leaves spr unset and the next line fails.
             if( type == pickup_t.type_t.health ) {
-                spr = sprite_t.create( "pickups/health", depth_base_t.pickup );
+                spr = sprite_t.create( "pickups/health", depth_base_t.pickup, -1, 0, pos_space_t.world, 0 );
             }
             else if( type == pickup_t.type_t.superbomb ) {
-                spr = sprite_t.create( "pickups/superbomb", depth_base_t.pickup );
+                spr = sprite_t.create( "pickups/superbomb", depth_base_t.pickup, -1, 0, pos_space_t.world, 0 );
             }
             else if( type == pickup_t.type_t.support_diver ) {
-                spr = sprite_t.create( "pickups/support_diver", depth_base_t.pickup );
+                spr = sprite_t.create( "pickups/support_diver", depth_base_t.pickup, -1, 0, pos_space_t.world, 0 );
             }
             else if( type >= pickup_t.type_t.gem_red && type <= pickup_t.type_t.gem_blue ) {
-                spr = sprite_t.create( "pickups/gem", depth_base_t.pickup );
+                spr = sprite_t.create( "pickups/gem", depth_base_t.pickup, -1, 0, pos_space_t.world, 0 );
                 // Gem sequences follow the gem enum order, red at sequence 0 through blue at 3.
                 spr.set_seq_by_idx( (int)type - (int)pickup_t.type_t.gem_red );
                 falling = true;
@@ -96,7 +96,7 @@ namespace game {
                 // The per-frame speed is scaled back to pixels per update before storage, so the
                 // next add builds on the scaled value; at 60 updates a second it grows by 0.002
                 // each update up to 0.5.
-                vel_y = Math.Min( vel_y + 0.002f, 0.5f ) * 60.0f * eng_t.sec_per_update;
+                vel_y = Math.Min( vel_y + 0.002f, 0.5f ) * 60.0f * game_t.frame_dt;
                 pos.Y += vel_y;
                 if( pos.Y > level_t.g.get_water_bottom() ) {
                     // Gems lost past the bottom deactivate without being collected.
@@ -107,7 +107,7 @@ namespace game {
                 spr.set_pos( pos );
             }
             else {
-                bob_time += eng_t.sec_per_update;
+                bob_time += game_t.frame_dt;
                 // Bob is a 4 pixel loop with unequal x and y rates, giving a wandering path;
                 // collision stays at pos.
                 bob_pos.X = (float)Math.Sin( bob_time * 2.9 ) * 4.0f;

@@ -253,7 +253,7 @@ namespace game {
 
         public override void update() {
             if( hurt_timer > 0.0f ) {
-                hurt_timer -= eng_t.sec_per_update;
+                hurt_timer -= game_t.frame_dt;
                 if( hurt_timer <= 0.0f ) {
                     // Restores full collisions once the hurt period ends.
                     coll.set_coll_group( normal_coll_group );
@@ -313,7 +313,7 @@ namespace game {
             }
 
             // Velocity is in pixels per 1/60 second, scaled to the update length.
-            pos += vel * 60.0f * eng_t.sec_per_update;
+            pos += vel * 60.0f * game_t.frame_dt;
 
             level_t.g.norm_x( ref pos );
 
@@ -331,7 +331,7 @@ namespace game {
 
             // Reload caps near 1 second, enough for both fire rates.
             if( reload < 1.0f ) {
-                reload += eng_t.sec_per_update;
+                reload += game_t.frame_dt;
             }
 
             // spwn flags mean a fire button is held; shoot flags mean a shot is fired this update.
@@ -363,11 +363,11 @@ namespace game {
             }
             if( life > 0 && energy < cur_energy_max ) {
                 if( energy_wait_time > 0.0f ) {
-                    energy_wait_time -= eng_t.sec_per_update;
+                    energy_wait_time -= game_t.frame_dt;
                 }
                 else {
                     if( energy_gen_time > 0.0f ) {
-                        energy_gen_time -= eng_t.sec_per_update;
+                        energy_gen_time -= game_t.frame_dt;
                     }
                     else {
                         // After the wait, one energy returns every 0.25 seconds up to the current
@@ -445,7 +445,7 @@ namespace game {
             }
             else if( hurt_timer > 0.0f ) {
                 // Counts updates left in the hurt period; the sub is visible for 5 of every 8.
-                int blink_count = (int)( hurt_timer / eng_t.sec_per_update );
+                int blink_count = (int)( hurt_timer / game_t.frame_dt );
                 blink_count %= 8;
                 spr.set_visible( blink_count <= 4 );
             }
@@ -471,7 +471,7 @@ namespace game {
                 }
             }
 
-            combo_time_left -= eng_t.sec_per_update;
+            combo_time_left -= game_t.frame_dt;
             // When the combo window runs out, the multiplier drops by one and the window restarts,
             // so it decays stepwise to 1.
             if( combo_time_left < 0.0f ) {
@@ -514,7 +514,7 @@ namespace game {
                         Vector2 kpos = crack_spr.get_helper_pos( (int)helper_id_t.kaboom_pos, 0 );
                         effect_t.create( "effects/puffa_kaboom", depth_base_t.additive_explosion, kpos, 2.0f, effect_t.deact_t.seq_finished );
 
-                        sound_t.g.play_sfx( "player_death" );
+                        sound_t.g.play_sfx( "player_death", false );
                     }
                 }
 
@@ -536,12 +536,12 @@ namespace game {
                     // Health pickups beyond life_max are used up with no effect.
                     if( life < life_max ) {
                         life++;
-                        sound_t.g.play_sfx( "pickup_health" );
+                        sound_t.g.play_sfx( "pickup_health", false );
                     }
                 }
                 else if( pt.get_type() == pickup_t.type_t.superbomb ) {
                     super_bomb_t.create( pt.get_pos() );
-                    sound_t.g.play_sfx( "pickup_bomb" );
+                    sound_t.g.play_sfx( "pickup_bomb", false );
                 }
                 else if( pt.get_type() == pickup_t.type_t.support_diver ) {
                     // A second diver pickup renews the pair's timers instead of adding more.
@@ -553,7 +553,7 @@ namespace game {
                         divers[ 0 ].reset_timer();
                         divers[ 1 ].reset_timer();
                     }
-                    sound_t.g.play_sfx( "pickup_support" );
+                    sound_t.g.play_sfx( "pickup_support", false );
                 }
             }
         }

@@ -47,7 +47,7 @@ namespace game
 
 			coll = coll_t.create(
 				this, null, "coll", coll_t.group_t.enemy,
-				coll_t.group_t.player_shot | coll_t.group_t.player_body,
+				coll_t.group_t.player_bullet | coll_t.group_t.player,
 				spr, pos );
 
 			shoot_delay = mh.rand_range_f( 0.0f, shoot_delay_max );
@@ -68,7 +68,7 @@ namespace game
 		{
 			// Once the death sequence starts it neither moves nor shoots; it only plays out the
 			// animation.
-			if ( spr.get_seq_id() != (int)sprite_t.seq_id_t.enemy_death )
+			if ( spr.get_seq_id() != (int)seq_id_t.explode )
 			{
 				move_sin();
 
@@ -100,8 +100,8 @@ namespace game
 					// kill can chain into nearby fish.
 					snap_eff.set_coll(
 						coll_t.group_t.explosion,
-						coll_t.group_t.player_shot |
-							coll_t.group_t.player_body |
+						coll_t.group_t.player_bullet |
+							coll_t.group_t.player |
 							coll_t.group_t.enemy );
 
 					active = false;
@@ -116,7 +116,7 @@ namespace game
 		/// </summary>
 		protected override void on_last_hit()
 		{
-			spr.set_seq_by_id( (int)sprite_t.seq_id_t.enemy_death );
+			spr.set_seq_by_id( (int)seq_id_t.explode );
 			hit_flash.reset();
 			coll.dispose();
 			coll = null;

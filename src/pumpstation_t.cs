@@ -73,7 +73,7 @@ namespace game
 
 			spr = sprite_t.create(
 				"friends/pumpstation", depth_base_t.pumpstation, 1, 0,
-				pos_space_t.world );
+				pos_space_t.world, 0 );
 			spr.set_seq_ids( seq_names );
 			spr.set_helper_ids( helper_group_names );
 
@@ -81,7 +81,7 @@ namespace game
 
 			explosion_spr = sprite_t.create(
 				"friends/pumpstation_explosion", depth_base_t.pumpstation, 0, 0,
-				pos_space_t.world );
+				pos_space_t.world, 0 );
 			explosion_spr.set_helper_ids( explosion_helper_group_names );
 
 			explosion_spr.set_pos( x, level_t.g.get_water_bottom() );

@@ -32,7 +32,7 @@ namespace game
 			init();
 
 			spr = sprite_t.create(
-				data.spr_name, data.depth_base, (int)sprite_t.seq_id_t.normal,
+				data.spr_name, data.depth_base, 0,
 				data.depth_item, data.pos_space, data.mod_width );
 
 			spr.set_pos( data.pos );

@@ -74,13 +74,13 @@ namespace game
 
 			sky_spr = sprite_t.create(
 				theme.sky_name, depth_base_t.bg_4, 0, 0,
-				pos_space_t.screen );
+				pos_space_t.screen, 0 );
 			sky_spr.set_pos( 0.0f, level_t.g.get_water_top() -
 				sky_spr.get_frame_height() );
 
 			bg_4_spr = sprite_t.create(
 				theme.deep_bg_name, depth_base_t.bg_4, 0, 0,
-				pos_space_t.screen );
+				pos_space_t.screen, 0 );
 			// Stretches the deep background across 1282 pixels, slightly wider than the 1280
 			// screen, so no edge gap shows. Integer division can truncate the factor.
 			bg_4_spr.set_scale( 1282 / bg_4_spr.get_frame_width(), 1.0f );
@@ -100,7 +100,7 @@ namespace game
 
 					bg_sprs[i][j] = sprite_t.create(
 						name, bg_depths[i],
-						(int)sprite_t.seq_id_t.normal, 0,
+						0, 0,
 						pos_space_t.mod_world,
 						data.bg_tile_nums[i] * bg_tile_width );
 

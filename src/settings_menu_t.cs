@@ -48,7 +48,7 @@ namespace game
 			active = false;
 			panel_spr = sprite_t.create(
 				"settings_menu/panel", depth_base_t.hud, 4,
-				0, pos_space_t.screen );
+				0, pos_space_t.screen, 0 );
 			panel_spr.set_scale( 2.0f );
 			panel_spr.set_pos( 0.0f, 0.0f );
 			panel_spr.set_visible( false );
@@ -59,7 +59,7 @@ namespace game
 			{
 				item_sprs[i] = sprite_t.create( item_spr_names[i], depth_base_t.hud,
 					3, 0,
-					pos_space_t.screen );
+					pos_space_t.screen, 0 );
 				item_sprs[i].set_scale( 2.0f );
 				item_sprs[i].set_pos( 640.0f, y );
 				item_sprs[i].set_visible( false );

@@ -61,7 +61,7 @@ namespace game
                     cluster.tpos = new Vector2( t_x, t_y );
                     // Velocity is in units per step. update multiplies it by steps_per_sec*dtime,
                     // so movement does not depend on the frame rate.
-                    cluster.vel = cluster.tpos / eg.steps_per_sec; //how to set vel, but then HAVE to scale by time when moving
+                    cluster.vel = cluster.tpos / 60.0f; //how to set vel, but then HAVE to scale by time when moving
                     cluster.vel *= 1.5f;
                     cluster.tpos += i_pos;
                     cluster.spr = sprite_t.create( "effects/superbomb_cluster", depth_base_t.explosion, -1, 0, pos_space_t.world, 0 );
@@ -109,12 +109,12 @@ namespace game
                     cluster.vel *= 0.98f;
                     cluster.vel *= 0.98f;
 
-                    pos += cluster.vel * eg.steps_per_sec * eg.dtime;
+                    pos += cluster.vel * 60.0f * game_t.frame_dt;
 
                     level_t.g.norm_x( ref pos ); //clusters out of this fall to water
                     cluster.spr.set_pos( pos );
 
-                    cluster.explode_delay -= eg.dtime;
+                    cluster.explode_delay -= game_t.frame_dt;
 
                     // At detonation the flight sprite is swapped for the blast sprite. A collider
                     // is added that hits enemies, enemy bullets and bosses.
@@ -129,7 +129,7 @@ namespace game
                             null,
                             "coll",
                             coll_t.group_t.explosion,
-                            coll_t.group_t.enemy | coll_t.group_t.enemy_bullet | coll_t.group_t.boss,
+                            coll_t.group_t.enemy | coll_t.group_t.enemy_bullet | coll_t.group_t.enemy,
                             cluster.spr, pos
                         );
                     }

@@ -150,7 +150,7 @@ namespace game
             // surface.
             vel.Y += 0.2f;
 
-            pos += vel * eg.steps_per_sec * eg.dtime;
+            pos += vel * 60.0f * game_t.frame_dt;
 
             if( pos.Y > level_t.g.get_water_top() + water_border )
             {
@@ -162,7 +162,7 @@ namespace game
 
         private void update_swimming()
         {
-            time_left -= eg.dtime;
+            time_left -= game_t.frame_dt;
 
             // Out of time: fades one step per frame. At zero alpha he tells the player he has left
             // and goes inactive.
@@ -183,7 +183,7 @@ namespace game
                 }
             }
            
-            offset_time += eg.dtime;       
+            offset_time += game_t.frame_dt;       
            
             Vector2 other_pos = player.get_support_diver_pos( idx );
             // Sine and cosine wobble of ±10 around the slot, at different rates, so the follow
@@ -206,7 +206,7 @@ namespace game
                 vel.Y = delta.Y;
             }
 
-            pos += vel * eg.steps_per_sec * eg.dtime;
+            pos += vel * 60.0f * game_t.frame_dt;
             level_t.g.norm_x( ref pos );
             // Kept inside the water, water_border clear of the top and the bottom.
             pos.Y = mh.limit_f( pos.Y, level_t.g.get_water_top() + water_border, level_t.g.get_water_bottom() - water_border );
@@ -225,7 +225,7 @@ namespace game
                 // reload is capped near 1 so it can't build up without limit.
                 if( reload < 1 )
                 {
-                    reload += eg.dtime;
+                    reload += game_t.frame_dt;
                 }
 
                 // One bullet per 0.2 s at most while shooting.

@@ -67,11 +67,11 @@ namespace game
             // The tanker pauses in place while delay is positive.
             if( delay > 0 )
             {
-                delay -= eg.dtime;
+                delay -= game_t.frame_dt;
             }
             else
             {
-                pos.Y += y_dir * 0.5f * eg.steps_per_sec * eg.dtime;
+                pos.Y += y_dir * 0.5f * 60.0f * game_t.frame_dt;
                 // Past an edge: reverses, nudges one unit back the new way, then rests for 2 to 3
                 // s.
                 if( pos.Y < y_top || pos.Y > y_bottom )

@@ -118,7 +118,7 @@ namespace game
             // Input is ignored for the first second so an earlier press doesn't skip the screen.
             if( wait_timer < 1 )
             {
-                wait_timer += eg.dtime;
+                wait_timer += game_t.frame_dt;
                 if( wait_timer < 1 ) return;
 
                 buttons_spr.set_visible( true );
