@@ -47,7 +47,7 @@ namespace Sce.PlayStation.Core.Audio
 				string id = System.Text.Encoding.ASCII.GetString(wav, pos, 4);
 				int size = BitConverter.ToInt32(wav, pos + 4);
 				if (id == "fmt ")
-					byte_rate = BitConverter.ToInt32(wav, pos + 12);
+					byte_rate = BitConverter.ToInt32(wav, pos + 16);
 				if (id == "data") {
 					length = (double)size / byte_rate;
 					break;

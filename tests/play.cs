@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Sce.PlayStation.Core.Environment;
+using Sce.PlayStation.Core.Input;
+using Xunit;
+
+// The game keeps its state in static singletons, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace game.tests
+{
+	/// <summary>
+	/// Builds the game as main_t does and runs frames through game_t's own loop body; keys go
+	/// through the pad stand-in, as typed.
+	/// </summary>
+	static class play
+	{
+		public const string up = "\x1b[A", down = "\x1b[B", right = "\x1b[C", left = "\x1b[D";
+		public const string save_path = "/Documents/save.dat", temp_path = "/Documents/temp.dat";
+
+		static readonly MethodInfo update_method =
+			typeof(game_t).GetMethod("update", BindingFlags.NonPublic | BindingFlags.Instance);
+		static readonly FieldInfo screen_field =
+			typeof(game_t).GetField("screen", BindingFlags.NonPublic | BindingFlags.Instance);
+
+		/// <summary>What the game printed since start: the music stand-in's lines among it.</summary>
+		public static StringWriter output;
+
+		public static screen_t screen { get { return (screen_t)screen_field.GetValue(game_t.g); } }
+
+		/// <summary>Starts the game as main_t does, by default with no save file.</summary>
+		public static void start(bool keep_save = false)
+		{
+			if (!keep_save) {
+				File.Delete(save_path);
+				File.Delete(temp_path);
+			}
+			output = new StringWriter();
+			Console.SetOut(output);
+			renderable_t.init_renderables();
+			new game_t();
+		}
+
+		/// <summary>One pass of game_t.run's loop body.</summary>
+		public static void frame()
+		{
+			SystemEvents.CheckEvents();
+			update_method.Invoke(game_t.g, null);
+			game_t.g.render();
+		}
+
+		public static void frames(int n)
+		{
+			for (int i = 0; i < n; i++)
+				frame();
+		}
+
+		/// <summary>Runs frames until cond holds, failing after max frames.</summary>
+		public static void until(Func<bool> cond, int max = 2000)
+		{
+			for (int i = 0; !cond(); i++) {
+				Assert.True(i < max, "condition not reached in " + max + " frames");
+				frame();
+			}
+		}
+
+		/// <summary>Types keys and runs the frames that read them: one key each two frames.</summary>
+		public static void keys(string text)
+		{
+			GamePad.Type(text);
+			frames(2 * text.Replace("\x1b[", "").Length);
+		}
+
+		/// <summary>Starts the game and runs it past the logo and the fade into the main menu.</summary>
+		public static main_menu_t to_main_menu(bool keep_save = false)
+		{
+			start(keep_save);
+			until(() => screen is main_menu_t);
+			frames(12);
+			return (main_menu_t)screen;
+		}
+	}
+}
