@@ -29,6 +29,17 @@ namespace game.tests
 
 		public static screen_t screen { get { return (screen_t)screen_field.GetValue(game_t.g); } }
 
+		/// <summary>Reads a field the game keeps private: of obj, or static of a type.</summary>
+		public static T field<T>(object obj, string name)
+		{
+			Type type = obj as Type ?? obj.GetType();
+			const BindingFlags all = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+			FieldInfo info = null;
+			for (Type t = type; info == null && t != null; t = t.BaseType)
+				info = t.GetField(name, all);
+			return (T)info.GetValue(obj is Type ? null : obj);
+		}
+
 		/// <summary>Starts the game as main_t does, by default with no save file.</summary>
 		public static void start(bool keep_save = false)
 		{
