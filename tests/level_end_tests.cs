@@ -8,31 +8,6 @@ namespace game.tests
 	/// <summary>Helpers for reaching a level and ending it, shared with save_tests.</summary>
 	static class level_play
 	{
-		/// <summary>
-		/// Clears the progress and end panels earlier tests left in the game's statics (a new
-		/// process starts without them), starts the game, puts the map cursor on tile, goes to the
-		/// map and into the level and passes its intro.
-		/// </summary>
-		public static level_t enter(string tile)
-		{
-			level_select_t.reset_progress();
-			level_t.reset_progress();
-			win_t.g = null;
-			lose_t.g = null;
-			play.to_main_menu();
-			level_select_t.set_cur_tile_name(tile);
-			play.keys("s");
-			play.until(() => play.screen is level_select_t);
-			play.keys("s");
-			play.until(() => play.screen is level_t);
-			if (level_t.g.get_data().intro_name != null)
-				play.keys("s");
-			Assert.Equal("play", state());
-			return level_t.g;
-		}
-
-		public static string state() { return play.field<object>(level_t.g, "state").ToString(); }
-
 		public static level_tile_data_t tile(string name) { return level_select_t.all_tile_data[name]; }
 
 		/// <summary>Whether spr shows the sprite file name.</summary>
@@ -42,7 +17,6 @@ namespace game.tests
 			return play.field<sprite_t.data_t>(spr, "data") == data[name];
 		}
 
-		public static string[] music() { return play.output.ToString().Split('\n').Where(l => l.StartsWith("music: ")).ToArray(); }
 
 		/// <summary>Hits the sub as an enemy's body would.</summary>
 		public static void hit_player()
@@ -74,13 +48,13 @@ namespace game.tests
 		[Fact]
 		public void win_pays_records_the_tile_and_returns_to_the_map()
 		{
-			level_play.enter("bay_1");
+			play.enter("bay_1");
 			level_play.clear_enemies_until(() => enemy_gen_t.g.gen_finished() && entity_man_t.g.get_enemy_cnt() == 0);
 			play.frames(58);
 			Assert.Null(win_t.g);
 			play.frames(2);
 			Assert.NotNull(win_t.g);
-			Assert.Equal("music: jingle_win", level_play.music().Last());
+			Assert.Equal("music: jingle_win", play.music().Last());
 
 			Assert.Equal(10 + 2000, player_t.g.get_money());
 			level_tile_data_t bay_1 = level_play.tile("bay_1");
@@ -107,9 +81,9 @@ namespace game.tests
 		[Fact]
 		public void numbered_outro_shows_on_the_first_win_only()
 		{
-			level_play.enter("bay_4");
+			play.enter("bay_4");
 			play.keys("weesaw");
-			Assert.Equal("outro", level_play.state());
+			Assert.Equal("outro", play.state());
 			Assert.True(level_t.outro_shown[1]);
 			sprite_t button = play.field<sprite_t>(level_t.g, "outro_button_spr");
 			Assert.False(button.is_visible());
@@ -125,23 +99,23 @@ namespace game.tests
 			play.keys("s");
 			play.until(() => level_t.g != null);
 			play.keys("sweesaw");
-			Assert.Equal("win_lose", level_play.state());
+			Assert.Equal("win_lose", play.state());
 			Assert.NotNull(win_t.g);
 		}
 
 		[Fact]
 		public void lose_panel_replays_on_s_and_returns_to_the_map_on_d()
 		{
-			level_t first = level_play.enter("bay_1");
+			level_t first = play.enter("bay_1");
 			level_play.lose_miners();
 			play.until(() => lose_t.g != null);
-			Assert.Equal("music: jingle_lose", level_play.music().Last());
+			Assert.Equal("music: jingle_lose", play.music().Last());
 			play.keys("s");
 			Assert.False(play.field<bool>(game_t.g, "fading"));
 			play.frames(30);
 			play.keys("s");
 			play.until(() => level_t.g != first && level_t.g != null);
-			Assert.Equal("music: level_music01", level_play.music().Last());
+			Assert.Equal("music: level_music01", play.music().Last());
 
 			play.keys("s");
 			level_play.lose_miners();
@@ -155,10 +129,10 @@ namespace game.tests
 		[Fact]
 		public void infinite_level_ends_only_when_the_sub_dies()
 		{
-			level_t level = level_play.enter("infinite_special");
+			level_t level = play.enter("infinite_special");
 			level_play.clear_enemies_until(() => enemy_gen_t.g.get_wave_idx() > enemy_gen_t.g.get_waves_num());
 			play.frames(70);
-			Assert.Equal("play", level_play.state());
+			Assert.Equal("play", play.state());
 
 			player_t.g.add_money(1234);
 			while (player_t.g.get_life() > 0) {
@@ -166,7 +140,7 @@ namespace game.tests
 				play.frames(31);
 			}
 			play.until(() => win_t.g != null);
-			Assert.Equal("music: jingle_lose", level_play.music().Last());
+			Assert.Equal("music: jingle_lose", play.music().Last());
 			Assert.True(level_play.shows(play.field<sprite_t>(win_t.g, "panel_spr"), "ui/infinite_end_panel"));
 			Assert.True(level_play.tile("infinite_special").completed);
 			Assert.Equal(1234, level_play.tile("infinite_special").best_money);
@@ -181,7 +155,7 @@ namespace game.tests
 		[Fact]
 		public void count_sound_loops_after_the_end_jingle_until_the_screen_changes()
 		{
-			level_play.enter("bay_1");
+			play.enter("bay_1");
 			level_play.lose_miners();
 			play.until(() => lose_t.g != null);
 			play.frame();
@@ -204,7 +178,7 @@ namespace game.tests
 		[Fact]
 		public void cheats_toggle_invincibility_and_win_at_once()
 		{
-			level_play.enter("bay_1");
+			play.enter("bay_1");
 			play.keys("weesad");
 			Assert.True(cheat_t.g.get_player_invincible());
 			level_play.hit_player();
@@ -222,7 +196,7 @@ namespace game.tests
 		[Fact]
 		public void completing_unlocks_every_neighbour_and_best_money_only_rises()
 		{
-			level_play.enter("bay_4");
+			play.enter("bay_4");
 			entity_man_t.g.get_miners()[0].deactivate();
 			play.frame();
 			level_select_t.complete_cur_level(3000);

@@ -19,12 +19,13 @@ namespace game.tests
 		[Fact]
 		public void map_shows_the_tile_info_controls_and_leads_to_menu_and_level()
 		{
-			menu.clear_statics();
+			play.to_main_menu();
 			var bay_2 = level_select_t.all_tile_data["bay_2"];
 			bay_2.unlocked = bay_2.completed = bay_2.all_saved = true;
 			bay_2.best_money = 6000;
-
-			level_select_t map = menu.to_map();
+			play.keys("s");
+			play.until(() => play.screen is level_select_t);
+			level_select_t map = (level_select_t)play.screen;
 			Assert.Equal("0000000", text(map, "info_level_money"));
 			Assert.Equal("0002800", text(map, "info_high_money"));
 			Assert.False(visible(map, "info_high_score_beaten_spr"));
@@ -46,7 +47,7 @@ namespace game.tests
 
 			play.keys("d");
 			play.until(() => play.screen is main_menu_t);
-			Assert.Equal("music: title_screen_music", menu.music_lines().Last());
+			Assert.Equal("music: title_screen_music", play.music().Last());
 
 			play.frames(12);
 			play.keys("s");
@@ -60,8 +61,7 @@ namespace game.tests
 		[Fact]
 		public void cursor_refuses_a_locked_neighbour_without_sound()
 		{
-			menu.clear_statics();
-			menu.to_map();
+			play.to_map();
 			menu.quiet();
 			play.keys(play.right + play.up);
 			Assert.Equal("bay_1", level_select_t.get_cur_tile_name());
@@ -76,8 +76,7 @@ namespace game.tests
 		[Fact]
 		public void unlock_all_cheat_toggles_playable_tiles_and_free_cursor()
 		{
-			menu.clear_statics();
-			level_select_t map = menu.to_map();
+			level_select_t map = play.to_map();
 			var sprite_data = play.field<Dictionary<string, sprite_t.data_t>>(typeof(sprite_t), "sprite_data");
 			var locked = sprite_data["level_select/tile_locked"];
 
@@ -97,7 +96,7 @@ namespace game.tests
 		[Fact]
 		public void cheat_progress_is_reset_by_a_wrong_cheat_key_only()
 		{
-			menu.to_map();
+			play.to_map();
 			// Right is no cheat key: the code goes on. A where S is due starts it over.
 			play.keys("wee" + play.right);
 			Assert.Equal(new[] { 3, 3, 3 }, play.field<int[]>(cheat_t.g, "code_idxs"));

@@ -8,23 +8,10 @@ namespace game.tests
 	/// <summary>Level play (issue 4): level start, the submarine, lives, the HUD and the pause menu.</summary>
 	public class level_tests
 	{
-		/// <summary>Starts the game and runs it to the level select map.</summary>
-		static void to_map()
-		{
-			play.to_main_menu();
-			play.keys("s");
-			play.until(() => play.screen is level_select_t);
-			play.frames(12);
-		}
-
-		/// <summary>S on the map's cursor tile (bay_1), then S on its intro panel.</summary>
+		/// <summary>Into bay_1, the first tile, past its intro.</summary>
 		static void to_level()
 		{
-			to_map();
-			play.keys("s");
-			play.until(() => play.screen is level_t && intro() != null);
-			play.keys("s");
-			Assert.Equal("play", state());
+			play.enter("bay_1");
 			play.frames(6); // the reload starts empty
 		}
 
@@ -36,7 +23,6 @@ namespace game.tests
 			play.frames(12);
 		}
 
-		static string state() { return play.field<object>(level_t.g, "state").ToString(); }
 		static sprite_t intro() { return play.field<sprite_t>(level_t.g, "intro_spr"); }
 		static sprite_t sub() { return play.field<sprite_t>(player_t.g, "spr"); }
 		static int energy() { return play.field<int>(player_t.g, "energy"); }
@@ -72,7 +58,7 @@ namespace game.tests
 		[Fact]
 		public void level_start_builds_the_tiles_level_and_waits_on_the_intro()
 		{
-			to_map();
+			play.to_map();
 			Assert.False(sprite_t.is_data_loaded(90));
 			play.keys("s");
 			play.until(() => play.screen is level_t && intro() != null);
@@ -96,11 +82,11 @@ namespace game.tests
 
 			// The intro panel holds the level until S.
 			play.frames(30);
-			Assert.Equal("intro", state());
+			Assert.Equal("intro", play.state());
 			Assert.Equal(0, level_t.g.get_tick());
 			Assert.True(intro().is_visible());
 			play.keys("s");
-			Assert.Equal("play", state());
+			Assert.Equal("play", play.state());
 			Assert.Null(intro());
 			Assert.True(level_t.g.get_tick() > 0);
 
@@ -114,7 +100,7 @@ namespace game.tests
 				Assert.True(sprite_t.is_data_loaded(91));
 				Assert.False(sprite_t.is_data_loaded(90));
 				Assert.Equal(level_t.g.get_data().tanker_xs.Length, entities().OfType<tanker_t>().Count());
-				Assert.Equal("play", state());
+				Assert.Equal("play", play.state());
 			} finally {
 				level_select_t.set_cur_tile_name("bay_1");
 			}
@@ -409,7 +395,7 @@ namespace game.tests
 			play.keys("w");
 			play.until(() => level_t.g != null && level_t.g != old);
 			play.until(() => intro() != null);
-			Assert.Equal("intro", state());
+			Assert.Equal("intro", play.state());
 			Assert.False(pause_t.g.get_active());
 			Assert.Equal(2, play.output.ToString().Split('\n').Count(line => line == "music: level_music01"));
 

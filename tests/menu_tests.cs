@@ -6,21 +6,9 @@ using Xunit;
 
 namespace game.tests
 {
-	/// <summary>
-	/// What the menu tests share: progress and settings are static in the game and outlive a
-	/// game start, so each test sets them first.
-	/// </summary>
+	/// <summary>What the menu tests share: the sound players.</summary>
 	static class menu
 	{
-		/// <summary>No progress, full volumes, autofire off, no outro seen.</summary>
-		public static void clear_statics()
-		{
-			level_select_t.reset_progress();
-			level_t.reset_progress();
-			music_t.set_vol_idx(5);
-			player_t.set_auto_fire(false);
-		}
-
 		/// <summary>Sound players alive in sound_t.</summary>
 		public static int sounds()
 		{
@@ -33,20 +21,6 @@ namespace game.tests
 		{
 			Thread.Sleep(150);
 			play.frame();
-		}
-
-		public static string[] music_lines()
-		{
-			return play.output.ToString().Split('\n').Where(l => l.StartsWith("music: ")).ToArray();
-		}
-
-		public static level_select_t to_map()
-		{
-			play.to_main_menu();
-			play.keys("s");
-			play.until(() => play.screen is level_select_t);
-			play.frames(12);
-			return (level_select_t)play.screen;
 		}
 	}
 
@@ -74,7 +48,7 @@ namespace game.tests
 
 			play.keys("s");
 			play.until(() => play.screen is level_select_t);
-			Assert.Equal("music: level_select", menu.music_lines().Last());
+			Assert.Equal("music: level_select", play.music().Last());
 		}
 
 		[Fact]
@@ -98,7 +72,6 @@ namespace game.tests
 		[Fact]
 		public void settings_change_values_close_and_go_to_the_next_save()
 		{
-			menu.clear_statics();
 			main_menu_t mm = play.to_main_menu();
 			play.keys(play.down + "s");
 			var settings = play.field<settings_menu_t>(mm, "settings_menu");
@@ -121,7 +94,6 @@ namespace game.tests
 			// The reset saves; a new start loads what it saved.
 			play.keys(play.down + "sw");
 			play.until(() => File.Exists(play.save_path));
-			menu.clear_statics();
 			play.start(keep_save: true);
 			Assert.True(player_t.get_auto_fire());
 			Assert.Equal(4, music_t.get_vol_idx());
@@ -131,7 +103,6 @@ namespace game.tests
 		[Fact]
 		public void volumes_stay_within_0_to_5()
 		{
-			menu.clear_statics();
 			main_menu_t mm = play.to_main_menu();
 			play.keys(play.down + "s" + play.down);
 			var items = settings_items(mm);
@@ -154,14 +125,12 @@ namespace game.tests
 		[Fact]
 		public void reset_cancels_or_clears_progress_saves_and_shows_done()
 		{
-			menu.clear_statics();
+			main_menu_t mm = play.to_main_menu();
 			var bay_2 = level_select_t.all_tile_data["bay_2"];
 			bay_2.unlocked = bay_2.completed = bay_2.all_saved = true;
 			bay_2.best_money = 6000;
 			level_select_t.set_cur_tile_name("bay_2");
 			level_t.outro_shown[1] = true;
-
-			main_menu_t mm = play.to_main_menu();
 			var panel = play.field<sprite_t>(mm, "reset_panel_spr");
 			var warning = play.field<sprite_t>(mm, "reset_warning_spr");
 			var done = play.field<sprite_t>(mm, "reset_done_spr");

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Sce.PlayStation.Core.Environment;
 using Sce.PlayStation.Core.Input;
@@ -40,13 +41,25 @@ namespace game.tests
 			return (T)info.GetValue(obj is Type ? null : obj);
 		}
 
-		/// <summary>Starts the game as main_t does, by default with no save file.</summary>
+		/// <summary>
+		/// Starts the game as main_t does, by default as a first start: no save file, and the
+		/// game's statics (progress, music volume, autofire, end panels, level art), which outlive a
+		/// game start, as a new process has them. With keep_save they are left for the save to load
+		/// over.
+		/// </summary>
 		public static void start(bool keep_save = false)
 		{
 			if (!keep_save) {
 				File.Delete(save_path);
 				File.Delete(temp_path);
+				level_select_t.reset_progress();
+				level_t.reset_progress();
+				music_t.set_vol_idx(5);
+				player_t.set_auto_fire(false);
+				sprite_t.unload_data(90, 99);
 			}
+			win_t.g = null;
+			lose_t.g = null;
 			output = new StringWriter();
 			Console.SetOut(output);
 			renderable_t.init_renderables();
@@ -91,5 +104,34 @@ namespace game.tests
 			frames(12);
 			return (main_menu_t)screen;
 		}
+
+		public static level_select_t to_map()
+		{
+			to_main_menu();
+			keys("s");
+			until(() => screen is level_select_t);
+			frames(12);
+			return (level_select_t)screen;
+		}
+
+		/// <summary>Puts the map cursor on tile, goes into its level and passes its intro.</summary>
+		public static level_t enter(string tile)
+		{
+			to_main_menu();
+			level_select_t.set_cur_tile_name(tile);
+			keys("s");
+			until(() => screen is level_select_t);
+			keys("s");
+			until(() => screen is level_t);
+			if (level_t.g.get_data().intro_name != null)
+				keys("s");
+			Assert.Equal("play", state());
+			return level_t.g;
+		}
+
+		public static string state() { return field<object>(level_t.g, "state").ToString(); }
+
+		/// <summary>The music stand-in's lines since start.</summary>
+		public static string[] music() { return output.ToString().Split('\n').Where(l => l.StartsWith("music: ")).ToArray(); }
 	}
 }

@@ -9,7 +9,7 @@ namespace game.tests
 		[Fact]
 		public void leaving_a_level_and_the_progress_reset_save_and_the_next_start_loads()
 		{
-			level_play.enter("bay_1");
+			play.enter("bay_1");
 			play.keys("weesaw");
 			play.frames(30);
 			play.keys("s");
