@@ -102,8 +102,8 @@ public abstract class enemy_t : entity_t
 	protected int bubble_helper_id;
 	
 	protected const float move_border = 18;
-	protected const coll_t.group_t enemy_coll_group = coll_t.group_t.enemy | coll_t.group_t.player | coll_t.group_t.ground;
-	protected const coll_t.group_t enemy_bullet_coll_group = coll_t.group_t.enemy_bullet | coll_t.group_t.player;
+	protected const coll_t.group_t enemy_coll_group = coll_t.group_t.player_bullet | coll_t.group_t.player | coll_t.group_t.ground | coll_t.group_t.explosion;
+	protected const coll_t.group_t enemy_bullet_coll_group = coll_t.group_t.player_bullet | coll_t.group_t.player | coll_t.group_t.explosion;
 
 	// Builder method
 	public static void create(type_t i_type, Vector2 i_pos)

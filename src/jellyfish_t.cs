@@ -39,7 +39,7 @@ namespace game  {
 
 			init_spr("jellyfish/jellyfish");
 			coll = coll_t.create(this, null, "coll", coll_t.group_t.enemy, 
-				(coll_t.group_t.player | coll_t.group_t.player_bullet), spr, pos);
+				(coll_t.group_t.player | coll_t.group_t.player_bullet | coll_t.group_t.explosion), spr, pos);
 
 			state = state_t.up_down;
 			init_move_up_down();

@@ -23,7 +23,7 @@ namespace game {
             life = 30.0f;
 
             init_spr( "mouthfish/mouthfish" );
-            coll = coll_t.create( this, null, "coll", coll_t.group_t.enemy, coll_t.group_t.player | coll_t.group_t.player_bullet | coll_t.group_t.wall, spr, pos );
+            coll = coll_t.create( this, null, "coll", coll_t.group_t.enemy, coll_t.group_t.player | coll_t.group_t.player_bullet | coll_t.group_t.wall | coll_t.group_t.explosion, spr, pos );
 
             // A random first delay keeps fish spawned together from firing in the same frame.
             shoot_delay = mh.rand_range_f( 0.0f, shoot_delay_max );

@@ -23,7 +23,7 @@ namespace game {
             init_spr( "nautilus/nautilus" );
             coll = coll_t.create( this, null, "coll",
                                    coll_t.group_t.enemy,
-                                   coll_t.group_t.player | coll_t.group_t.player_bullet | coll_t.group_t.wall,
+                                   coll_t.group_t.player | coll_t.group_t.player_bullet | coll_t.group_t.wall | coll_t.group_t.explosion,
                                    spr, pos );
 
             // Random first delay spreads out the first ring of each nautilus.

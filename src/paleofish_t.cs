@@ -24,7 +24,7 @@ namespace game {
             init_spr( "paleofish/paleofish" );
             coll = coll_t.create( this, null, "coll",
                                    coll_t.group_t.enemy,
-                                   coll_t.group_t.player | coll_t.group_t.player_bullet | coll_t.group_t.wall,
+                                   coll_t.group_t.player | coll_t.group_t.player_bullet | coll_t.group_t.wall | coll_t.group_t.explosion,
                                    spr, pos );
 
             shoot_delay = mh.rand_range_f( 0.0f, shoot_delay_max );

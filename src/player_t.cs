@@ -75,7 +75,8 @@ namespace game {
         const coll_t.group_t normal_coll_group = ( coll_t.group_t.pickup |
                                                    coll_t.group_t.enemy |
                                                    coll_t.group_t.enemy_bullet |
-                                                   coll_t.group_t.wall );
+                                                   coll_t.group_t.wall |
+                                                   coll_t.group_t.explosion );
         public static player_t g;
 
         Vector2 pos;

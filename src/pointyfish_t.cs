@@ -50,7 +50,7 @@ namespace game
 
 			coll = coll_t.create(
 				this, null, "coll", coll_t.group_t.enemy,
-				coll_t.group_t.player_bullet | coll_t.group_t.player,
+				coll_t.group_t.player_bullet | coll_t.group_t.player | coll_t.group_t.explosion,
 				spr, pos );
 
 			// A random first delay staggers fish spawned together so they don't all fire on the
