@@ -100,6 +100,7 @@ public abstract class enemy_t : entity_t
 	protected bool back_hit_turn;
 	protected float back_hit_turn_vel_x;
 	protected int bubble_helper_id;
+	protected bubble_eff_t bubble_eff;
 	
 	protected const float move_border = 18;
 	protected const coll_t.group_t enemy_coll_group = coll_t.group_t.player_bullet | coll_t.group_t.player | coll_t.group_t.ground | coll_t.group_t.explosion;
@@ -179,6 +180,7 @@ public abstract class enemy_t : entity_t
 	protected void init_bubble(bubble_sprite_set_t sprite_set, int i_bubble_helper_id)
 	{
 		bubble_helper_id = i_bubble_helper_id;
+		bubble_eff = bubble_eff_t.create(sprite_set, 0.03f, 0.03f);
 	}
 
 	private void post_init()
@@ -219,6 +221,7 @@ public abstract class enemy_t : entity_t
 			coll.dispose();
 			coll = null;
 		}
+		bubble_eff = null;
 	}
 
 	public virtual bool get_h_flip()
@@ -236,6 +239,10 @@ public abstract class enemy_t : entity_t
 		spr.set_pos(pos);
 		hit_flash.update();
 		spr.update();
+		if (bubble_eff != null)
+		{
+			bubble_eff.set_update_params(0.5f, spr.get_helper_pos(bubble_helper_id, 0));
+		}
 	}
 
 	protected void init_move_left_right()
