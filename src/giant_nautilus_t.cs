@@ -83,6 +83,7 @@ namespace game
 				if (part.smoke_eff != null)
 					part.smoke_eff.dispose();
 			}
+			engine_sfx.dispose();
 			engine_sfx = null;
 			
 			neon_spr.dispose();
