@@ -31,6 +31,7 @@ namespace game
 		public int count;
 		public int shape;
 		public float radius;
+		public float[] xs, ys;      // one position per helper; null: all at the origin
 	}
 
 	class sprite_def_t
@@ -111,7 +112,8 @@ namespace game
 						}
 						case "helper":
 						{
-							need(w, 5);
+							if (w.Length < 5)
+								throw new FormatException("helper takes 4 values, then optionally X,Y per helper");
 							if (cur == null)
 								throw new FormatException("helper outside a sprite");
 							helper_def_t h = new helper_def_t();
@@ -121,6 +123,21 @@ namespace game
 							if (h.shape < 0)
 								throw new FormatException("unknown shape: " + w[3]);
 							h.radius = float_of(w[4]);
+							if (w.Length > 5)
+							{
+								if (w.Length != 5 + h.count)
+									throw new FormatException("give one X,Y for each of the " + h.count + " helpers");
+								h.xs = new float[h.count];
+								h.ys = new float[h.count];
+								for (int j = 0; j < h.count; j++)
+								{
+									string[] xy = w[5 + j].Split(',');
+									if (xy.Length != 2)
+										throw new FormatException("position must be X,Y: " + w[5 + j]);
+									h.xs[j] = float_of(xy[0]);
+									h.ys[j] = float_of(xy[1]);
+								}
+							}
 							cur.helpers.Add(h);
 							break;
 						}
@@ -368,7 +385,8 @@ namespace game
 						bw.Write(i);
 				}
 
-				// Frame level: one parameter per sequence and frame, all active at the origin.
+				// Frame level: one parameter per sequence and frame, all active at the helper's
+				// position (the origin unless the listing gives positions).
 				bw.Write(s.helpers.Count);
 				foreach (helper_def_t h in s.helpers)
 				{
@@ -385,8 +403,8 @@ namespace game
 							for (int f = 0; f < q.frames; f++)
 							{
 								bw.Write(true);                     // active
-								bw.Write(0.0f);                     // pos.X
-								bw.Write(0.0f);                     // pos.Y
+								bw.Write(h.xs == null ? 0.0f : h.xs[j]);   // pos.X
+								bw.Write(h.ys == null ? 0.0f : h.ys[j]);   // pos.Y
 								bw.Write(h.radius);
 							}
 						}
