@@ -145,12 +145,19 @@ namespace game.tests
 		}
 
 		[Fact]
-		public void waves_spawn_away_from_the_sub_on_the_timer_or_a_clear_field()
+		public void waves_spawn_away_from_the_sub_on_the_timer_or_a_clear_field_and_jellyfish_are_topped_up()
 		{
 			fight.to_level("bay_1");
 			enemy_gen_t eg = enemy_gen_t.g;
 			Assert.Equal(0, eg.get_wave_idx());
 			Assert.Equal(wave_census("bay_1", 0), census());
+
+			// With no jellyfish about for 5 s (150 frames) a finite level adds one.
+			play.until(() => level_t.g.get_tick() == 149);
+			Assert.Equal(0, entity_man_t.g.get_jellyfish_cnt());
+			play.frame();
+			Assert.Equal(1, entity_man_t.g.get_jellyfish_cnt());
+			Assert.Equal(0, eg.get_wave_idx());
 
 			// 15 s of play (450 frames) brings wave 1 while wave 0 still swims.
 			play.until(() => level_t.g.get_tick() == 449);
@@ -366,8 +373,8 @@ namespace game.tests
 			coll_t angel2 = coll(fight.spawn(enemy_t.type_t.angelfish, x, 520));
 			coll_t gold = coll(fight.spawn(enemy_t.type_t.goldfish, x, 540));
 			coll_t pale = coll(fight.spawn(enemy_t.type_t.paleofish, x, 560));
-			List<bullet_t> ring = ring_of(fight.spawn(enemy_t.type_t.nautilus, x - 300, 600));
-			coll_t shot = coll(fight.shoot(new Vector2(x - 300, 450)));
+			List<bullet_t> ring = ring_of(fight.spawn(enemy_t.type_t.nautilus, x - 300, 490));
+			coll_t shot = coll(fight.shoot(new Vector2(x - 300, 400)));
 			var yes = new[] { true, true };
 			var no = new[] { false, false };
 			Assert.Equal(yes, hits(sub, pale));               // touching hurts the sub, kills the fish
@@ -389,7 +396,7 @@ namespace game.tests
 			play.until(() => fight.bomb_blasts().Count > 0, 60);
 			coll_t bomb_blast = fight.bomb_blasts()[0];
 			Assert.Equal(yes, hits(bomb_blast, gold));
-			Assert.Equal(yes, hits(bomb_blast, coll(ring[1])));
+			Assert.Equal(yes, hits(bomb_blast, coll(ring.First(b => b.is_active()))));
 			Assert.Equal(no, hits(bomb_blast, sub));
 		}
 
