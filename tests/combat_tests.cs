@@ -13,22 +13,12 @@ namespace game.tests
 	static class fight
 	{
 		/// <summary>
-		/// Main menu, "s" to the map, the tile set as the map's cursor, "s" into the level and "s"
-		/// past its intro. invincible types the W E E S A D cheat and turns the sub back to face
-		/// right, where the cheat's E left it facing.
+		/// Into the tile's level; invincible types the W E E S A D cheat and turns the sub back to
+		/// face right, where the cheat's E left it facing.
 		/// </summary>
 		public static void to_level(string tile, bool invincible = true)
 		{
-			play.to_main_menu();
-			play.keys("s");
-			play.until(() => play.screen is level_select_t);
-			play.frames(12);
-			level_select_t.set_cur_tile_name(tile);
-			play.keys("s");
-			play.until(() => play.screen is level_t);
-			play.frames(4);
-			play.keys("s");
-			play.until(() => level_t.g.get_tick() > 0);
+			play.enter(tile);
 			if (invincible) {
 				play.keys("weesad");
 				Assert.True(cheat_t.g.get_player_invincible());

@@ -28,15 +28,9 @@ namespace game.tests
 		static int energy() { return play.field<int>(player_t.g, "energy"); }
 		static string text(string hud_field) { return play.field<string>(play.field<stext_t>(hud_t.g, hud_field), "text"); }
 
-		static List<entity_t> entities()
-		{
-			return play.field<List<entity_t>>(entity_man_t.g, "entities")
-				.Concat(play.field<List<entity_t>>(entity_man_t.g, "new_entities")).Where(e => e.is_active()).ToList();
-		}
-
 		static List<bullet_t> player_bullets()
 		{
-			return entities().OfType<bullet_t>().Where(b => b.get_owner() == player_t.g).ToList();
+			return fight.all<entity_t>().OfType<bullet_t>().Where(b => b.get_owner() == player_t.g).ToList();
 		}
 
 		/// <summary>An enemy bullet that flies into the sub from 20 units to its right.</summary>
@@ -66,7 +60,7 @@ namespace game.tests
 			Assert.Same(level_data_t.levels["bay_1"], data);
 			Assert.True(sprite_t.is_data_loaded(90));
 
-			List<entity_t> ents = entities();
+			List<entity_t> ents = fight.all<entity_t>();
 			Assert.Equal(data.scenery_datas.Length, ents.OfType<scenery_t>().Count());
 			Assert.Equal(data.miner_xs, ents.OfType<miner_t>().Select(m => (int)m.get_pos().X));
 			Assert.Equal(data.miner_xs.Length, ents.OfType<pumpstation_t>().Count());
@@ -78,7 +72,7 @@ namespace game.tests
 			Assert.NotNull(hud_t.g);
 			Assert.NotNull(pause_t.g);
 			Assert.True(music_t.is_playing());
-			Assert.EndsWith("music: level_music01", play.output.ToString().Trim());
+			Assert.Equal("music: level_music01", play.music().Last());
 
 			// The intro panel holds the level until S.
 			play.frames(30);
@@ -99,7 +93,7 @@ namespace game.tests
 				play.frame();
 				Assert.True(sprite_t.is_data_loaded(91));
 				Assert.False(sprite_t.is_data_loaded(90));
-				Assert.Equal(level_t.g.get_data().tanker_xs.Length, entities().OfType<tanker_t>().Count());
+				Assert.Equal(level_t.g.get_data().tanker_xs.Length, fight.all<entity_t>().OfType<tanker_t>().Count());
 				Assert.Equal("play", play.state());
 			} finally {
 				level_select_t.set_cur_tile_name("bay_1");
@@ -397,7 +391,7 @@ namespace game.tests
 			play.until(() => intro() != null);
 			Assert.Equal("intro", play.state());
 			Assert.False(pause_t.g.get_active());
-			Assert.Equal(2, play.output.ToString().Split('\n').Count(line => line == "music: level_music01"));
+			Assert.Equal(2, play.music().Count(line => line == "music: level_music01"));
 
 			play.keys("s\n" + play.up + "s");
 			sprite_t exit_panel = play.field<sprite_t>(pause_t.g, "exit_panel_spr");
@@ -407,7 +401,7 @@ namespace game.tests
 			play.keys("sw");
 			play.until(() => play.screen is level_select_t);
 			Assert.Null(level_t.g);
-			Assert.EndsWith("music: level_select", play.output.ToString().Trim());
+			Assert.Equal("music: level_select", play.music().Last());
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using System.Linq;
 using Xunit;
 
 namespace game.tests
@@ -13,7 +12,7 @@ namespace game.tests
 			Assert.IsType<logo_t>(play.screen);
 			play.until(() => play.screen is main_menu_t);
 			Assert.True(music_t.is_playing());
-			var music = play.output.ToString().Split('\n').Where(l => l.StartsWith("music: ")).ToArray();
+			var music = play.music();
 			Assert.Equal(new[] { "music: title_screen_music" }, music);
 		}
 	}
