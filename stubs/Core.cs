@@ -84,23 +84,19 @@ namespace Sce.PlayStation.Core
 			return new Vector2(p.X * M11 + p.Y * M21 + M41, p.X * M12 + p.Y * M22 + M42);
 		}
 
-		float get(int r, int c) { return rows[r * 4 + c](this); }
-
-		static readonly Func<Matrix4, float>[] rows = {
-			m => m.M11, m => m.M12, m => m.M13, m => m.M14,
-			m => m.M21, m => m.M22, m => m.M23, m => m.M24,
-			m => m.M31, m => m.M32, m => m.M33, m => m.M34,
-			m => m.M41, m => m.M42, m => m.M43, m => m.M44,
-		};
+		float[] cells()
+		{
+			return new[] { M11, M12, M13, M14, M21, M22, M23, M24, M31, M32, M33, M34, M41, M42, M43, M44 };
+		}
 
 		public static Matrix4 operator *(Matrix4 a, Matrix4 b)
 		{
 			// p * (a * b) = (p * b) * a, so the product is b times a in row-vector terms.
-			float[] r = new float[16];
+			float[] x = a.cells(), y = b.cells(), r = new float[16];
 			for (int i = 0; i < 4; i++)
 				for (int j = 0; j < 4; j++)
 					for (int k = 0; k < 4; k++)
-						r[i * 4 + j] += b.get(i, k) * a.get(k, j);
+						r[i * 4 + j] += y[i * 4 + k] * x[k * 4 + j];
 			return new Matrix4 {
 				M11 = r[0], M12 = r[1], M13 = r[2], M14 = r[3],
 				M21 = r[4], M22 = r[5], M23 = r[6], M24 = r[7],
