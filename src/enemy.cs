@@ -302,7 +302,7 @@ public abstract class enemy_t : entity_t
 	{
 		init_move_left_right();
 		move_sin_a = mh.rand_range_f(0.0f, 6.28f);
-		// Phase step per tick is scaled by 60*SECS_PER_TICK, so the wave period stays the same at
+		// Phase step per tick is scaled by 60*frame_dt, so the wave period stays the same at
 		// any tick rate. At 60 ticks per second this gives 0.01 to 0.015 rad per tick.
 		move_sin_a_step = mh.rand_range_f(0.01f, 0.015f) * 60.0f * game_t.frame_dt;
 		move_sin_r = mh.rand_range_f(0.5f, 0.8f);

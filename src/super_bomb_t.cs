@@ -59,7 +59,7 @@ namespace game
                     float t_x = (float)(i+1) * cluster_radius_a/ring_num * (float)Math.Sin(rot);
                     float t_y = (float)(i+1) * cluster_radius_b/ring_num * (float)Math.Cos(rot);
                     cluster.tpos = new Vector2( t_x, t_y );
-                    // Velocity is in units per step. update multiplies it by steps_per_sec*dtime,
+                    // Velocity is in units per step. update multiplies it by 60*frame_dt,
                     // so movement does not depend on the frame rate.
                     cluster.vel = cluster.tpos / 60.0f; //how to set vel, but then HAVE to scale by time when moving
                     cluster.vel *= 1.5f;
