@@ -33,7 +33,7 @@ namespace game
 				part.spr.set_h_flip(true);
 				if ( i == (int)part_id_t.body )
 					body_spr = part.spr;
-				part.coll = coll_t.create(this, i, coll_names[i], coll_t.group_t.enemy, coll_t.group_t.player_bullet | coll_t.group_t.explosion, part.spr, pos);
+				part.coll = coll_t.create(this, i, coll_names[i], coll_t.group_t.enemy, coll_t.group_t.player | coll_t.group_t.player_bullet | coll_t.group_t.explosion, part.spr, pos);
 
 				// Only the four turret parts get a fire timer, an aim angle and a smoke effect;
 				// the other parts leave these at their defaults.
