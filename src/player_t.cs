@@ -524,7 +524,7 @@ namespace game {
                 if( ocoll.get_my_group() == coll_t.group_t.enemy ) {
                     enemy_t et = oent as enemy_t;
                     if( et.get_push_player() ) {
-                        Vector2 pvel = pos - et.get_pos();
+                        Vector2 pvel = level_t.g.v_dist( pos, et.get_pos() );
                         pvel = pvel.Normalize();
                         pvel *= 0.25f;
                         push += pvel;
