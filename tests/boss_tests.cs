@@ -10,12 +10,12 @@ namespace game.tests
 	public class boss_tests
 	{
 		/// <summary>
-		/// depth_boss, invincible: the first wave is cleared away, so the second brings the giant
-		/// nautilus; the darkfish that come with it are let go.
+		/// depth_boss, invincible unless asked: the first wave is cleared away, so the second brings
+		/// the giant nautilus; the darkfish that come with it are let go.
 		/// </summary>
-		static giant_nautilus_t to_boss()
+		static giant_nautilus_t to_boss(bool invincible = true)
 		{
-			fight.to_level("depth_boss");
+			fight.to_level("depth_boss", invincible);
 			Assert.DoesNotContain(entity_man_t.g.get_enemies(), e => e is giant_nautilus_t);
 			fight.clear_field();
 			play.frame();
@@ -41,6 +41,29 @@ namespace game.tests
 		static Vector2 circle(sprite_t spr, coll_t coll)
 		{
 			return spr.get_helper_pos(play.field<sprite_t.helper_group_t>(coll, "helper_group").helpers[0]);
+		}
+
+		/// <summary>Writes a field the game keeps private.</summary>
+		static void set(object obj, string name, object value)
+		{
+			obj.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(obj, value);
+		}
+
+		/// <summary>
+		/// Puts the sub on one boss part's circle for a frame: the sub is shoved away from the
+		/// boss's centre, and moves off that way.
+		/// </summary>
+		static void touch(giant_nautilus_t boss, int id)
+		{
+			Vector2 at = circle(play.field<sprite_t>(part(boss, id), "spr"), play.field<coll_t>(part(boss, id), "coll"));
+			Vector2 away = level_t.g.v_dist(at, boss.get_pos());
+			set(player_t.g, "pos", at);
+			play.frame();
+			Vector2 push = play.field<Vector2>(player_t.g, "push");
+			Assert.True(push.X * away.X + push.Y * away.Y > 0);
+			play.frames(3);
+			Vector2 moved = level_t.g.v_dist(fight.sub, at);
+			Assert.True(moved.X * away.X + moved.Y * away.Y > 0);
 		}
 
 		/// <summary>
@@ -135,6 +158,31 @@ namespace game.tests
 			Assert.Equal(0, entity_man_t.g.get_enemy_cnt());
 			Assert.True(enemy_gen_t.g.gen_finished());
 			Assert.Equal(SoundStatus.Stopped, sound.Status);
+		}
+
+		[Fact]
+		public void boss_parts_shove_the_sub_away_and_hurt_it_once_a_second()
+		{
+			giant_nautilus_t boss = to_boss(invincible: false);
+			// Its parts first move with it on its first update.
+			play.frame();
+			int life = player_t.g.get_life();
+			touch(boss, 3);  // cover c, at its front
+			Assert.Equal(life - 1, player_t.g.get_life());
+
+			// Inside the hurt second, across the level's wrap seam: once the sub is away from the
+			// boss and the push has died down, the boss is put where its drift, 102 units one
+			// update after it restarts, brings its centre 28 units short of the seam and its panel
+			// (part 9, 60 units behind it) past it.
+			set(player_t.g, "pos", new Vector2(level_t.g.get_width() / 2, fight.sub.Y));
+			set(boss, "base_x", level_t.g.get_width() - 130f);
+			play.until(() => play.field<Vector2>(player_t.g, "push").Length() <= 0.1f, 20);
+			set(boss, "move_time", 0f);
+			set(boss, "base_x", level_t.g.get_width() - 130f);
+			play.frame();
+			touch(boss, 9);
+			Assert.Equal(life - 1, player_t.g.get_life());
+			Assert.True(player_t.g.get_hurt());
 		}
 	}
 }
