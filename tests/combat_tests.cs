@@ -264,7 +264,6 @@ namespace game.tests
 		public void shots_kill_every_type_paying_bounty_times_combo_with_text_and_explosion()
 		{
 			fight.to_level("infinite_special");
-			fight.quiet();
 			var bounty = new Dictionary<enemy_t.type_t, int> {
 				{ enemy_t.type_t.paleofish, 1 }, { enemy_t.type_t.nautilus, 1 },
 				{ enemy_t.type_t.jellyfish, 0 }, { enemy_t.type_t.pointyfish, 1 },
@@ -274,7 +273,9 @@ namespace game.tests
 			};
 			Func<effect_t, bool> blast = fx => play.field<coll_t>(fx, "coll") != null;
 			foreach (enemy_t.type_t type in small_types) {
-				// Effects are pooled: the last kill's text and explosion are let go first.
+				// The waves go on: the fish they brought meanwhile are let go, so none takes a
+				// shot. Effects are pooled: the last kill's text and explosion are let go first.
+				fight.quiet();
 				play.until(() => fight.all<stext_effect_t>().Count == 0 &&
 					fight.all<explo_effect_t>().Count == 0 && !fight.all<effect_t>().Any(blast));
 				enemy_t e = fight.spawn(type, fight.sub.X + 1000, 600);
