@@ -447,17 +447,21 @@ namespace game.tests
 			fight.to_level("infinite_special", invincible: false);
 			fight.quiet();
 			Vector2 s = fight.sub;
-			List<bullet_t> ring = ring_of(fight.spawn(enemy_t.type_t.nautilus, s.X + 600, 490));
+			// Far enough off that, swimming at the sub, it fires its ring nowhere near it.
+			enemy_t nautilus = fight.spawn(enemy_t.type_t.nautilus, s.X + 1200, 490);
+			List<bullet_t> ring = ring_of(nautilus);
 			play.frames(20);
 			Assert.All(ring, b => Assert.True(b.is_active()));
-			// Aimed where it will be when the shot first moves, two frames on; a shot that passes
-			// it by is fired again.
-			for (int shots = 0; ring[0].is_active(); shots++) {
+			// The ring shot farthest from the nautilus, so that the fish, swimming along with the
+			// shot flying its way, takes none of the sub's. Aimed where it will be when the shot
+			// first moves, two frames on; a shot that passes it by is fired again.
+			bullet_t target = ring.OrderBy(b => level_t.g.v_dist(b.get_pos(), nautilus.get_pos()).Length()).Last();
+			for (int shots = 0; target.is_active(); shots++) {
 				Assert.True(shots < 3, "ring bullet not shot down");
-				bullet_t shot = fight.shoot(ring[0].get_pos() + ring[0].get_vel() * 2);
+				bullet_t shot = fight.shoot(target.get_pos() + target.get_vel() * 2);
 				play.until(() => !shot.is_active(), 10);
 			}
-			Assert.True(ring[1].is_active() && ring[2].is_active());
+			Assert.All(ring.Where(b => b != target), b => Assert.True(b.is_active()));
 
 			// Paleofish swim past above and below the sub (out of touch) and fire aimed shots.
 			for (int i = 0; i < 10; i++)
