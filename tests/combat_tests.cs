@@ -364,7 +364,8 @@ namespace game.tests
 			coll_t angel2 = coll(fight.spawn(enemy_t.type_t.angelfish, x, 520));
 			coll_t gold = coll(fight.spawn(enemy_t.type_t.goldfish, x, 540));
 			coll_t pale = coll(fight.spawn(enemy_t.type_t.paleofish, x, 560));
-			List<bullet_t> ring = ring_of(fight.spawn(enemy_t.type_t.nautilus, x - 300, 490));
+			// Far enough off that it fires before it can swim into the sub.
+			List<bullet_t> ring = ring_of(fight.spawn(enemy_t.type_t.nautilus, x + 500, 490));
 			coll_t shot = coll(fight.shoot(new Vector2(x - 300, 400)));
 			var yes = new[] { true, true };
 			var no = new[] { false, false };
@@ -386,7 +387,8 @@ namespace game.tests
 			super_bomb_t.create(new Vector2(x - 600, 500));
 			play.until(() => fight.bomb_blasts().Count > 0, 60);
 			coll_t bomb_blast = fight.bomb_blasts()[0];
-			Assert.Equal(yes, hits(bomb_blast, gold));
+			// A new goldfish: the first may have swum into the puffafish's blast meanwhile.
+			Assert.Equal(yes, hits(bomb_blast, coll(fight.spawn(enemy_t.type_t.goldfish, x, 540))));
 			// The live ring shot nearest the blast, so the check is a short move, as in play.
 			bullet_t near = ring.Where(b => b.is_active()).OrderBy(b => Math.Abs(fight.x_dist(b.get_pos(), bomb_blast.get_pos()))).First();
 			Assert.Equal(yes, hits(bomb_blast, coll(near)));
