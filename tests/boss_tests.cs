@@ -43,12 +43,6 @@ namespace game.tests
 			return spr.get_helper_pos(play.field<sprite_t.helper_group_t>(coll, "helper_group").helpers[0]);
 		}
 
-		/// <summary>Writes a field the game keeps private.</summary>
-		static void set(object obj, string name, object value)
-		{
-			obj.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(obj, value);
-		}
-
 		/// <summary>
 		/// Puts the sub on one boss part's circle for a frame: the sub is shoved away from the
 		/// boss's centre, and moves off that way.
@@ -57,7 +51,7 @@ namespace game.tests
 		{
 			Vector2 at = circle(play.field<sprite_t>(part(boss, id), "spr"), play.field<coll_t>(part(boss, id), "coll"));
 			Vector2 away = level_t.g.v_dist(at, boss.get_pos());
-			set(player_t.g, "pos", at);
+			play.set(player_t.g, "pos", at);
 			play.frame();
 			Vector2 push = play.field<Vector2>(player_t.g, "push");
 			Assert.True(push.X * away.X + push.Y * away.Y > 0);
@@ -174,11 +168,11 @@ namespace game.tests
 			// boss and the push has died down, the boss is put where its drift, 102 units one
 			// update after it restarts, brings its centre 28 units short of the seam and its panel
 			// (part 9, 60 units behind it) past it.
-			set(player_t.g, "pos", new Vector2(level_t.g.get_width() / 2, fight.sub.Y));
-			set(boss, "base_x", level_t.g.get_width() - 130f);
+			play.set(player_t.g, "pos", new Vector2(level_t.g.get_width() / 2, fight.sub.Y));
+			play.set(boss, "base_x", level_t.g.get_width() - 130f);
 			play.until(() => play.field<Vector2>(player_t.g, "push").Length() <= 0.1f, 20);
-			set(boss, "move_time", 0f);
-			set(boss, "base_x", level_t.g.get_width() - 130f);
+			play.set(boss, "move_time", 0f);
+			play.set(boss, "base_x", level_t.g.get_width() - 130f);
 			play.frame();
 			touch(boss, 9);
 			Assert.Equal(life - 1, player_t.g.get_life());

@@ -45,8 +45,7 @@ namespace game.tests
 		/// <summary>Puts the sub at x: no key moves it further than a few units a frame.</summary>
 		static void place_sub(float x)
 		{
-			typeof(player_t).GetField("pos", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-				.SetValue(player_t.g, new Vector2(x, player_t.g.get_pos().Y));
+			play.set(player_t.g, "pos", new Vector2(x, player_t.g.get_pos().Y));
 		}
 
 		[Fact]

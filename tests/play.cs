@@ -33,12 +33,23 @@ namespace game.tests
 		/// <summary>Reads a field the game keeps private: of obj, or static of a type.</summary>
 		public static T field<T>(object obj, string name)
 		{
+			return (T)field_info(obj, name).GetValue(obj is Type ? null : obj);
+		}
+
+		/// <summary>Writes a field the game keeps private, as field reads it.</summary>
+		public static void set(object obj, string name, object value)
+		{
+			field_info(obj, name).SetValue(obj is Type ? null : obj, value);
+		}
+
+		static FieldInfo field_info(object obj, string name)
+		{
 			Type type = obj as Type ?? obj.GetType();
 			const BindingFlags all = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
 			FieldInfo info = null;
 			for (Type t = type; info == null && t != null; t = t.BaseType)
 				info = t.GetField(name, all);
-			return (T)info.GetValue(obj is Type ? null : obj);
+			return info;
 		}
 
 		/// <summary>
