@@ -144,13 +144,13 @@ public abstract class enemy_t : entity_t
 				enemy = darkfish_t.create(i_type, i_pos);
 				break;
 			case type_t.giant_nautilus:
-				// No case for mine, so creating one leaves enemy null and post_init throws.
 				enemy = new giant_nautilus_t(i_pos);
 				break;
 		}
 		// Runs after the subclass init, because it needs spr and hit_flash, which only exist once
-		// init_spr and the base init have run.
-		enemy.post_init();
+		// init_spr and the base init have run. No type builds a mine, so none is made.
+		if (enemy != null)
+			enemy.post_init();
 	}
 
 	protected void init(type_t i_type, bool i_elite, Vector2 i_pos)

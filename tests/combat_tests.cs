@@ -173,6 +173,10 @@ namespace game.tests
 			play.frames(2);
 			Assert.Equal(3, eg.get_wave_idx());
 			Assert.Equal(0, entity_man_t.g.get_enemy_cnt());
+
+			// A wave's mine count builds nothing: no enemy type makes a mine.
+			eg.gen_unit((int)enemy_t.type_t.mine);
+			Assert.Equal(0, entity_man_t.g.get_enemy_cnt());
 		}
 
 		[Fact]
