@@ -306,11 +306,11 @@ namespace game {
 			}
 			
 			if(success) {
-				// A trailing digit in the outro name picks its outro_shown slot, 0..9, but the
-				// array holds only 8 entries. Each numbered outro is shown once until
-				// reset_progress.
+				// A trailing digit in the outro name picks its outro_shown slot. The array, and
+				// the save, hold 8, so only 0..7 have one. Each numbered outro is shown once
+				// until reset_progress.
 				char c = data.outro_name[data.outro_name.Length - 1];
-				if(c >= '0' && c <= '9') {
+				if(c >= '0' && c < '0' + outro_shown.Length) {
 					int i = c - '0';
 					if(outro_shown[i]) {
 						success = false;
