@@ -36,6 +36,7 @@ namespace game
             buttons_spr = sprite_t.create( buttons_spr_name, depth_base_t.hud,
                                            8, 0, pos_space_t.screen, 0 );
             buttons_spr.set_scale( 2 );
+            buttons_spr.set_pos( 640, 360 );
             // The button prompt stays hidden until the 1 s wait in update has passed.
             buttons_spr.set_visible( false );
 

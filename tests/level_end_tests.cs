@@ -71,6 +71,9 @@ namespace game.tests
 			play.keys("s");
 			Assert.False(play.field<bool>(game_t.g, "fading"));
 			play.frames(30);
+			sprite_t prompt = play.field<sprite_t>(win_t.g, "buttons_spr");
+			Assert.True(prompt.is_visible());
+			Assert.Equal(play.field<sprite_t>(win_t.g, "panel_spr").get_pos(), prompt.get_pos());
 			play.keys("s");
 			play.until(() => play.screen is level_select_t);
 			sprite_t[] tiles = play.field<sprite_t[]>(play.screen, "tile_sprs");
