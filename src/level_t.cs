@@ -131,6 +131,7 @@ namespace game {
 
 			save_load_t.g.start_save();
 
+			if(end_sfx != null) end_sfx.dispose();
 			end_sfx = null;
 
 			g = null;

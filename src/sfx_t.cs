@@ -26,10 +26,12 @@ namespace game
 		public sfx_t( string name )
 		{
 			splayer_vol = sound_t.g.create_splayer( name );
+			splayer_vol.held = true;
 		}
 
 		public void dispose()
 		{
+			splayer_vol.held = false;
 			splayer_vol.splayer.Stop();
 		}
 

@@ -9,6 +9,7 @@ namespace game {
   public class splayer_vol_t {
     public SoundPlayer splayer;
     public float vol;
+    public bool held; // while an sfx_t holds it, update keeps it even when stopped
   }
 
   public class sound_t {
@@ -149,8 +150,8 @@ namespace game {
     }
     
     /// <summary>
-    /// Call this once per frame. Stopped players are disposed and returned to the pool. The rest
-    /// move to the other list, which then becomes current.
+    /// Call this once per frame. Stopped players are disposed and returned to the pool, unless an
+    /// sfx_t holds them. The rest move to the other list, which then becomes current.
     /// </summary>
     public void update(){
 
@@ -160,7 +161,7 @@ namespace game {
 
       for(int i = 0; i < sounds_prev.Count; i++){
         splayer_vol_t splayer_vol = sounds_prev[i];
-        if(splayer_vol.splayer.Status == SoundStatus.Stopped) {
+        if(splayer_vol.splayer.Status == SoundStatus.Stopped && !splayer_vol.held) {
           splayer_vol.splayer.Dispose();
           elems.free(splayer_vol);
         }

@@ -176,6 +176,15 @@ namespace game.tests
 			Assert.Equal(Sce.PlayStation.Core.Audio.SoundStatus.Playing, player.Status);
 			play.until(() => play.screen is level_select_t);
 			Assert.Equal(Sce.PlayStation.Core.Audio.SoundStatus.Stopped, player.Status);
+
+			// One made now and started in a later frame still has its own player.
+			sfx_t later = new sfx_t("kitty_count");
+			splayer_vol_t held = play.field<splayer_vol_t>(later, "splayer_vol");
+			play.frame();
+			Assert.NotSame(held, sound_t.g.play_sfx("kitty_count", false));
+			later.start();
+			Assert.Equal(Sce.PlayStation.Core.Audio.SoundStatus.Playing, held.splayer.Status);
+			later.dispose();
 		}
 
 		[Fact]
