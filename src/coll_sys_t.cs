@@ -167,7 +167,9 @@ namespace game
             }
 
             // ヒットの結果コリジョンがケシされていることがあるのでここでそーいう判定
-            if (!coll.is_disposed())
+            // A hit may also have freed it and a new collider taken it from the pool; that one
+            // waits in new_colls, and update places it.
+            if (!coll.is_disposed() && !new_colls.Contains(coll))
             {
                 List<coll_t> cur_grid  = coll.get_cur_grid();
                 List<coll_t> next_grid = grid[gx, gy];
