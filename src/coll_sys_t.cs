@@ -91,8 +91,8 @@ namespace game
             int gx, gy;
             calc_grid_indices(ref pos, out gx, out gy);
 
-            // Scans the columns gx-1, gx and gx+1 with wrap-around; max_gx is exclusive. Only the
-            // nearest collider of any group is measured; coll_group is not used.
+            // Scans the columns gx-1, gx and gx+1 with wrap-around; max_gx is exclusive. Only
+            // colliders whose group is in coll_group are measured.
             int min_gx = (gx + grid_x_cnt - 1) % grid_x_cnt;
             int max_gx = (gx + 2) % grid_x_cnt;
             int min_gy = mh.limit_i(gy - 1, 0, grid_y_cnt - 1);
@@ -108,7 +108,8 @@ namespace game
                     for (int i = 0; i < grid[gx, gy].Count; i++)
                     {
                         coll_t ocoll = grid[gx, gy][i];
-                        dist = Math.Min(dist, ocoll.calc_dist(ref pos));
+                        if ((ocoll.get_my_group() & coll_group) != 0)
+                            dist = Math.Min(dist, ocoll.calc_dist(ref pos));
                     }
                 }
             }
