@@ -68,9 +68,9 @@ namespace game
             coll_group   = i_coll_group;
             spr          = i_spr;
             pos          = i_pos;
-            // bound_radius becomes the largest distance any helper circle reaches along X or Y
-            // from the origin, over every frame of every sequence. It is a cheap outer bound used
-            // before the exact test.
+            // bound_radius becomes the largest distance any helper circle reaches from the origin,
+            // over every frame of every sequence. It is a cheap outer bound used before the exact
+            // test.
             helper_group = spr.get_helper_group(helper_group_name);
             bound_radius = 0.0f;
             for (int helper_idx = 0; helper_idx < helper_group.helpers.Length; helper_idx++)
@@ -86,10 +86,7 @@ namespace game
                         {
                             break;
                         }
-                        bound_radius = Math.Max(bound_radius, Math.Abs(hp.pos.X - hp.radius));
-                        bound_radius = Math.Max(bound_radius, Math.Abs(hp.pos.X + hp.radius));
-                        bound_radius = Math.Max(bound_radius, Math.Abs(hp.pos.Y - hp.radius));
-                        bound_radius = Math.Max(bound_radius, Math.Abs(hp.pos.Y + hp.radius));
+                        bound_radius = Math.Max(bound_radius, hp.pos.Length() + hp.radius);
                     }
                     // A sequence with no frames marks the end of the sequences.
                     if (frame_idx == 0)
