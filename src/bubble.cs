@@ -67,8 +67,10 @@ namespace game
             mini_bubble_alpha_step = i_mini_bubble_alpha_step;
             bubble_spawn_wait     = 0.0f;
             mini_bubble_spawn_wait = 0.0f;
-            // Starts at the maximum so the first update spawns even if set_update_params has not
-            // yet been called.
+            anim_speed            = 0.0f;
+            pos                   = Vector2.Zero;
+            // Starts at the maximum so the first update spawns. Until set_update_params is called,
+            // pos is the origin, above the water, where nothing spawns.
             update_cnt            = update_cnt_max;
         }
 
