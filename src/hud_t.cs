@@ -146,7 +146,8 @@ namespace game
 				if ( num_hearts > 0 && pilot_icon.is_seq_finished() )
 					pilot_icon.set_seq_by_idx( 0 );
 			}
-			pilot_icon.update();
+			else
+				pilot_icon.update();
 			
 			for (int i=0; i<5; i++)
 				health_units[i].set_visible( i < num_hearts );
