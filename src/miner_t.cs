@@ -169,6 +169,7 @@ namespace game
             {
                 pos.Y = start_pos.Y;
                 state = state_t.walking;
+                spr.set_seq_by_id((vel_x < 0) ? ((int)seq_id_t.left) : ((int)seq_id_t.right));
             }
             else
             {
