@@ -82,8 +82,8 @@ namespace game
 				theme.deep_bg_name, depth_base_t.bg_4, 0, 0,
 				pos_space_t.screen, 0 );
 			// Stretches the deep background across 1282 pixels, slightly wider than the 1280
-			// screen, so no edge gap shows. Integer division can truncate the factor.
-			bg_4_spr.set_scale( 1282 / bg_4_spr.get_frame_width(), 1.0f );
+			// screen, so no edge gap shows.
+			bg_4_spr.set_scale( 1282.0f / bg_4_spr.get_frame_width(), 1.0f );
 			bg_4_spr.set_pos( 0.0f, level_t.g.get_water_top() );
 
 			bg_sprs = new sprite_t[bg_tile_layer_num][];
@@ -144,7 +144,7 @@ namespace game
 			// Three beams per 200 pixels: width 1000 gives 15 beams spaced about 66.7 apart, for
 			// each of the two beam kinds.
 			int moonbeam_num = (int)( data.width / moonbeam_dist ) * 3;
-			float moonbeam_interval = data.width / moonbeam_num;
+			float moonbeam_interval = (float)data.width / moonbeam_num;
 			moonbeams = new moonbeam_t[moonbeam_num * 2];
 			for ( int i = 0; i < moonbeam_num; i++ )
 			{
