@@ -88,6 +88,7 @@ namespace game
 
         public override void dispose()
         {
+            vert_buf.Dispose();
             base.dispose();
         }
 

@@ -75,6 +75,8 @@ namespace game {
 
     public void dispose(){
       stop_sfxs();
+      sound_players[cur_sound_players_idx].ForEach((splayer_vol_t splayer_vol) => splayer_vol.splayer.Dispose());
+      foreach(Sound sound in sounds_dict.Values) sound.Dispose();
       g = null;
     }
 
