@@ -26,7 +26,7 @@ namespace game
             float outer_radius = 650f;
 
             // X is stretched by 1.77 (about 16:9) so the ring looks round on screen.
-            float y_adjust = 1.77f; //else a circle is not round ellipse due to screen aspect ratio
+            float x_adjust = 1.77f; //else a circle is not round ellipse due to screen aspect ratio
 
             Vector4 inner_colour = new Vector4( 0, 0, 0, 0 );
             Vector4 outer_colour = new Vector4( 0, 0, 0, 0.7f );
@@ -57,7 +57,7 @@ namespace game
                 Vector4 colour = ( i & 1 ) == 0 ? inner_colour : outer_colour;
 
                 Vector2 vert = inner_ofs;
-                vert.X += (float)( Math.Sin( theta ) * radius ) * y_adjust;
+                vert.X += (float)( Math.Sin( theta ) * radius ) * x_adjust;
                 vert.Y -= (float)( Math.Cos( theta ) * radius );
 
                 vert_dat[vert_idx++] = vert.X;

@@ -54,7 +54,7 @@ namespace game
 
 			fading = false;
 			Vector4 c = new Vector4(0.0f, 0.0f, 0.0f, 0.0f);
-		 	fade_rect = color_rect_t.create(8, 8, c, -64, -64, 1280+64, 720+64, 
+		 	fade_rect = color_rect_t.create(8, 8, c, -64, -64, scr_width+64, scr_height+64, 
 				depth_base_t.debug_shapes, 0, 0, pos_space_t.screen, 0);
 		
 			save_load_t.g.load();

@@ -35,12 +35,12 @@ namespace game
 		public abstract void render();
 
 		public static void init_renderables() {
-			// 34 lists, one per depth base index; render_all walks the same 34 indices.
-			renderables = new List<renderable_t>[34]; 
-			for (int i = 0; i < 34; i++) {
+			// One list per depth base index; render_all walks the same indices.
+			renderables = new List<renderable_t>[(int)depth_base_t.num]; 
+			for (int i = 0; i < (int)depth_base_t.num; i++) {
 				renderables[i] = new List<renderable_t>(cur_renderables_capacity);
 			}
-			depth_groups = new int[34];
+			depth_groups = new int[(int)depth_base_t.num];
 		}
 
 		public void init(
@@ -197,7 +197,7 @@ namespace game
 		}
 		public static void render_all() {
 			sprite_t.render_begin();
-			for (int i = 33; i >= 0; i--) {
+			for (int i = (int)depth_base_t.num - 1; i >= 0; i--) {
 				cur_renderables.Clear();
 				List<renderable_t> list = renderables[i];
 				for (int j = 0, n = list.Count; j < n; j++) {

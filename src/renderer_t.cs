@@ -94,18 +94,18 @@ namespace game
 				BlendFuncFactor.One, BlendFuncFactor.OneMinusSrcAlpha );
 
 			shader_programs = new ShaderProgram[(int)shader_program_id_t.num];
-			shader_programs[0] =
+			shader_programs[(int)shader_program_id_t.colored] =
 				new ShaderProgram( "/Application/psm_shaders/colored.cgx" );
-			shader_programs[0].SetUniformBinding( 0, "WorldViewProj" );
+			shader_programs[(int)shader_program_id_t.colored].SetUniformBinding( 0, "WorldViewProj" );
 
-			shader_programs[1] =
+			shader_programs[(int)shader_program_id_t.textured] =
 				new ShaderProgram( "/Application/psm_shaders/textured.cgx" );
-			shader_programs[1].SetUniformBinding( 0, "WorldViewProj" );
-			shader_programs[1].SetUniformBinding( 1, "VertexColor" );
+			shader_programs[(int)shader_program_id_t.textured].SetUniformBinding( 0, "WorldViewProj" );
+			shader_programs[(int)shader_program_id_t.textured].SetUniformBinding( 1, "VertexColor" );
 
-			shader_programs[2] = new ShaderProgram(
+			shader_programs[(int)shader_program_id_t.colored_textured] = new ShaderProgram(
 				"/Application/psm_shaders/colored_textured.cgx" );
-			shader_programs[2].SetUniformBinding( 0, "Proj" );
+			shader_programs[(int)shader_program_id_t.colored_textured].SetUniformBinding( 0, "Proj" );
 
 			// num means no program is bound yet, so the first set_shader_program call always
 			// binds.
@@ -121,11 +121,11 @@ namespace game
 				( graph_scr_width - vp_width ) / 2,
 				( graph_scr_height - vp_height ) / 2, vp_width, vp_height );
 
-			proj_mtx = Matrix4.Ortho( 0.0f, 1280.0f, 720.0f, 0.0f,
+			proj_mtx = Matrix4.Ortho( 0.0f, game_t.scr_width, game_t.scr_height, 0.0f,
 				-2.0f, 2.0f );
-			shader_programs[0].SetUniformValue( 0, ref proj_mtx );
-			shader_programs[1].SetUniformValue( 0, ref proj_mtx );
-			shader_programs[2].SetUniformValue( 0, ref proj_mtx );
+			shader_programs[(int)shader_program_id_t.colored].SetUniformValue( 0, ref proj_mtx );
+			shader_programs[(int)shader_program_id_t.textured].SetUniformValue( 0, ref proj_mtx );
+			shader_programs[(int)shader_program_id_t.colored_textured].SetUniformValue( 0, ref proj_mtx );
 
 			draw_color = new Vector4( 0.0f, 0.0f, 0.0f, 0.0f );
 
@@ -224,12 +224,12 @@ namespace game
 				// 960x544 projection and gets the shared one back afterwards.
 				var mtx = Matrix4.Ortho( 0.0f, 960.0f,
 					544.0f, 0.0f, -2.0f, 2.0f );
-				shader_programs[0].SetUniformValue( 0, ref mtx );
+				shader_programs[(int)shader_program_id_t.colored].SetUniformValue( 0, ref mtx );
 
 				render_rect_vert_buf( top_rect_vert_buf );
 				render_rect_vert_buf( bottom_rect_vert_buf );
 
-				shader_programs[0].SetUniformValue( 0, ref proj_mtx );
+				shader_programs[(int)shader_program_id_t.colored].SetUniformValue( 0, ref proj_mtx );
 			}
 
 			var frame_start_time = game_t.g.get_frame_start_time();

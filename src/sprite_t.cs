@@ -179,15 +179,15 @@ namespace game
                             helper_t h = hg.helpers[j] = new helper_t();
                             h.level = hg.level;
                             h.shape = (helper_shape_t)br.ReadInt32();
-                            int num_h1 = br.ReadInt32();
+                            int num_param_seqs = br.ReadInt32();
                             // Indexed as [sequence][frame]; sprite-level helpers use [0][0] and
                             // sequence-level helpers use [seq][0].
-                            h.hparams = new helper_param_t[num_h1][];
-                            for (int k = 0; k < num_h1; ++k)
+                            h.hparams = new helper_param_t[num_param_seqs][];
+                            for (int k = 0; k < num_param_seqs; ++k)
                             {
-                                int num_h2 = br.ReadInt32();
-                                h.hparams[k] = new helper_param_t[num_h2];
-                                for (int l = 0; l < num_h2; ++l)
+                                int num_param_frames = br.ReadInt32();
+                                h.hparams[k] = new helper_param_t[num_param_frames];
+                                for (int l = 0; l < num_param_frames; ++l)
                                 {
                                     helper_param_t hp = h.hparams[k][l] = new helper_param_t();
                                     hp.active = br.ReadBoolean();
@@ -254,10 +254,9 @@ namespace game
 
                 Stream stream = dat_file_t.g.get_stream_at(entry.name);
                 BinaryReader br = new BinaryReader(stream);
-                char b1 = br.ReadChar();
                 // The three header characters and the version byte are read only to advance the
                 // stream; they are not checked.
-                string header = b1.ToString() + br.ReadChar() + br.ReadChar(); // GRP header
+                string header = br.ReadChar().ToString() + br.ReadChar() + br.ReadChar(); // GRP header
                 br.ReadByte(); // version
                 int group = br.ReadInt32();
                 // Groups outside the range are skipped before the atlas is read, so no texture is
@@ -671,7 +670,7 @@ namespace game
             if (anim_reversed == false)
             {
                 // Time step is a fixed 1/30 s per update, e.g. 15 fps at speed 1 adds 0.5 frame.
-                seq_time += seq.frame_rate * anim_speed * 0.033333335f;
+                seq_time += seq.frame_rate * anim_speed * game_t.frame_dt;
                 if (seq_time >= seq.frames.Length)
                 {
                     seq_finished = true;
@@ -683,7 +682,7 @@ namespace game
             }
             else
             {
-                seq_time -= seq.frame_rate * anim_speed * 0.033333335f;
+                seq_time -= seq.frame_rate * anim_speed * game_t.frame_dt;
                 // Reversed play allows seq_time slightly below zero before wrapping; non-looped
                 // play then stops at frame 0.
                 if (seq_time <= -0.033333335f)
