@@ -281,7 +281,7 @@ namespace game
 
             Vector4 menu_back_col = new Vector4(0.0f, 0.0f, 0.0f, 0.6f);
             panel_rect = color_rect_t.create(w: 8, h: 8, c: menu_back_col,
-                x0: 0, y0: 0, x1: 1280, y1: 720,
+                x0: 0, y0: 0, x1: game_t.scr_width, y1: game_t.scr_height,
                 depth_base: depth_base_t.hud, depth_group: 1, depth_item: 0, pos_space: pos_space_t.screen, mod_width: 0);
             panel_rect.set_visible(false);
 
@@ -310,36 +310,36 @@ namespace game
             {
                 level_tile_data_t tile_data = pair.Value;
 
-                string tile_name = null;
+                string tile_spr_name = null;
                 // A completed infinite tile skips this branch and keeps its playable art.
                 if (!tile_data.infinite && tile_data.completed)
                 {
                     if (tile_data.secret)
                     {
-                        tile_name = "level_select/tile_secret_complete";
+                        tile_spr_name = "level_select/tile_secret_complete";
                     }
                     else if (tile_data.all_saved)
                     {
-                        tile_name = "level_select/tile_allsaved";
+                        tile_spr_name = "level_select/tile_allsaved";
                     }
                     else
                     {
-                        tile_name = "level_select/tile_complete";
+                        tile_spr_name = "level_select/tile_complete";
                     }
                 }
                 else if (tile_data.unlocked || cheat_t.g.get_unlock_all())
                 {
                     if (tile_data.infinite)
                     {
-                        tile_name = "level_select/tile_infinite";
+                        tile_spr_name = "level_select/tile_infinite";
                     }
                     else if (tile_data.secret)
                     {
-                        tile_name = "level_select/tile_secret_enemy";
+                        tile_spr_name = "level_select/tile_secret_enemy";
                     }
                     else
                     {
-                        tile_name = "level_select/tile_enemy";
+                        tile_spr_name = "level_select/tile_enemy";
                     }
                 }
                 else
@@ -347,16 +347,16 @@ namespace game
                     any_tile_locked = true;
                     if (tile_data.secret)
                     {
-                        tile_name = "level_select/tile_secret_locked";
+                        tile_spr_name = "level_select/tile_secret_locked";
                     }
                     else
                     {
-                        tile_name = "level_select/tile_locked";
+                        tile_spr_name = "level_select/tile_locked";
                     }
                 }
 
                 tile_sprs[cur_idx] = sprite_t.create(
-                    tile_name, depth_base_t.hud, 3, 0, pos_space_t.screen, 0);
+                    tile_spr_name, depth_base_t.hud, 3, 0, pos_space_t.screen, 0);
                 tile_sprs[cur_idx].set_pos(calc_tile_pos(tile_data.column, tile_data.row));
 
                 cur_idx++;

@@ -138,7 +138,7 @@ namespace game {
                 }
                 if( active ) {
                     if( input_t.g.is_pressed( input_t.id_t.menu_back ) ||
-                        ( item_idx == 0 && input_t.g.is_pressed( input_t.id_t.menu_select ) ) ) {
+                        ( item_idx == (int)item_id_t.cont && input_t.g.is_pressed( input_t.id_t.menu_select ) ) ) {
                         toggle = true;
                     }
                 }
