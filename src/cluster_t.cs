@@ -17,8 +17,7 @@ namespace game
         /// </summary>
         public static cluster_t create()
         {
-            cluster_t cl = elems.alloc();
-            return cl;
+            return elems.alloc();
         }
 
         public void dispose()

@@ -37,7 +37,7 @@ namespace game
 			spr.set_h_flip(true);
 			// Puts the sprite's helper point on the water bottom; org_pos_y becomes the floor the
 			// crab lands back on.
-			org_pos_y = pos.Y = level_t.g.get_water_bottom() - spr.get_helper_rel_pos(2, 0).Y;
+			org_pos_y = pos.Y = level_t.g.get_water_bottom() - spr.get_helper_rel_pos((int)helper_id_t.floor_pos, 0).Y;
 
 			gun_spr = sprite_t.create("crab/crab_gun",
 				depth_base_t.enemy,
@@ -53,7 +53,7 @@ namespace game
 				coll_t.group_t.enemy,
 				coll_t.group_t.player|coll_t.group_t.player_bullet|coll_t.group_t.explosion,
 				spr, pos);
-			Vector2 gun_pos = spr.get_helper_pos(3, 0);
+			Vector2 gun_pos = spr.get_helper_pos((int)helper_id_t.gun_pos, 0);
 			level_t.g.norm_x(ref gun_pos);
 			gun_coll = coll_t.create(this,
 				null, "coll",
@@ -79,7 +79,7 @@ namespace game
 		public override void update() {
 			// Velocity is in pixels per 1/60 s while each frame is 1/30 s, so the step is scaled
 			// by 60*0.0333 = 2.
-			pos += vel*60.0f*0.033333335f;
+			pos += vel*60.0f*game_t.frame_dt;
 
 			if (jumping) {
 				vel.Y += 0.1f;
@@ -92,16 +92,16 @@ namespace game
 				}
 			}
 			else {
-				crawl_time -= 0.033333335f;
+				crawl_time -= game_t.frame_dt;
 				if (crawl_time <= 0.0f && volley_cnt == 0) {
 					jumping = true;
 					vel.Y = -mh.rand_range_f(4.0f, 4.5f);
-					spr.set_seq_by_id(3);
+					spr.set_seq_by_id((int)seq_id_t.jump);
 					sound_t.g.play_sfx("enemy_crab_jump", sfx_falloff_t.short_dist, pos, true);
 				}
 
 				var p_pos = player_t.g.get_pos();
-				var gun_pos = spr.get_helper_pos(3, 0);
+				var gun_pos = spr.get_helper_pos((int)helper_id_t.gun_pos, 0);
 				var px = level_t.g.x_dist(p_pos.X, gun_pos.X);
 				var py = p_pos.Y - gun_pos.Y;
 				float origin_p_angle = (float)Math.Atan2(py, px);
@@ -126,11 +126,11 @@ namespace game
 				gun_spr.set_frame_idx(f);
 
 				// shoot
-				shoot_delay -= 0.033333335f;
-				var dist = (gun_pos - p_pos).LengthSquared();
+				shoot_delay -= game_t.frame_dt;
+				var dist_squared = (gun_pos - p_pos).LengthSquared();
 				// Fires only when the player is within 500 px; squared lengths are compared so no
 				// square root is needed.
-				if (dist < 500.0f*500.0f && volley_cnt > 0 && shoot_delay <= 0.0f) {
+				if (dist_squared < 500.0f*500.0f && volley_cnt > 0 && shoot_delay <= 0.0f) {
 					volley_cnt--;
 					if (volley_cnt > 0) {
 						shoot_delay = shoot_delay_volley;
@@ -140,7 +140,7 @@ namespace game
 						// volleys averages 3 s.
 						shoot_delay += shoot_delay_max;
 					}
-					Vector2 shoot_pos = gun_spr.get_helper_pos(0, 0);
+					Vector2 shoot_pos = gun_spr.get_helper_pos((int)helper_id_t.shoot_pos, 0);
 					shoot_angle(shoot_pos, origin_p_angle, 3.0f);
 				}
 			}
@@ -149,7 +149,7 @@ namespace game
 			pos.Y = mh.limit_f(pos.Y, level_t.g.get_water_top(), org_pos_y);
 
 			coll.move(pos);
-			Vector2 gun_pos_ = spr.get_helper_pos(3, 0);
+			Vector2 gun_pos_ = spr.get_helper_pos((int)helper_id_t.gun_pos, 0);
 			level_t.g.norm_x(ref gun_pos_);
 			gun_coll.move(gun_pos_);
 			
@@ -166,7 +166,7 @@ namespace game
 			if (mh.rand_range_f(0.0f, 1.0f) < 0.5f) {
 				vel.X = -vel.X;
 			}
-			spr.set_seq_by_id(2);
+			spr.set_seq_by_id((int)seq_id_t.crawl);
 			spr.set_anim_reversed(vel.X < 0.0f);
 		}
 	}

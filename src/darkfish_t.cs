@@ -38,7 +38,7 @@ namespace game
 			wait_timer = mh.rand_range_f(0.0f, 0.2f);
 			accel_timer = 0.0f;
 
-			init_bubble(bubble_sprite_set_t.enemy, 1);
+			init_bubble(bubble_sprite_set_t.enemy, (int)helper_id_t.bubble_pos);
 		}
 		public override void dispose() {
 			base.dispose();
@@ -47,10 +47,10 @@ namespace game
 
 		public override void update() {
 			if (wait_timer > 0.0f) {
-				wait_timer -= 0.033333335f;
+				wait_timer -= game_t.frame_dt;
 			}
 			else {
-				accel_timer -= 0.033333335f;
+				accel_timer -= game_t.frame_dt;
 				// A new burst starts only once the fish is almost still, with both speed
 				// components under 0.5.
 				if (accel_timer <= 0.0f && Math.Abs(vel.X) < 0.5f &&
@@ -66,30 +66,30 @@ namespace game
 				}
 
 				if (accel_timer >= 0.0f) {
-					vel += acc*60.0f*0.033333335f;
+					vel += acc*60.0f*game_t.frame_dt;
 				}
 				else if (sustain_timer >= 0.0f) {
-					sustain_timer -= 0.033333335f;
+					sustain_timer -= game_t.frame_dt;
 				}
 				else {
 					float org_vel_x = vel.X;
-					vel -= acc*60.0f*0.033333335f;
+					vel -= acc*60.0f*game_t.frame_dt;
 					// Braking stops at zero horizontal speed instead of reversing direction.
 					if (Math.Sign(org_vel_x) != Math.Sign(vel.X)) {
 						vel.X = 0.0f;
 					}
 				}
 				
-				pos += vel*60.0f*0.033333335f;
+				pos += vel*60.0f*game_t.frame_dt;
 				level_t.g.norm_x(ref pos);
 				// Near the top or bottom of the water, vertical motion is mirrored, then the
 				// position is clamped 18 px inside the water.
-				if (pos.Y < level_t.g.get_water_top() + 18.0f || pos.Y > level_t.g.get_water_bottom() - 18.0f) {
+				if (pos.Y < level_t.g.get_water_top() + move_border || pos.Y > level_t.g.get_water_bottom() - move_border) {
 					acc.Y = -acc.Y;
 					vel.Y = -vel.Y;
 					pos.Y += vel.Y;
 				}
-				pos.Y = mh.limit_f(pos.Y, level_t.g.get_water_top() + 18.0f, level_t.g.get_water_bottom() - 18.0f);
+				pos.Y = mh.limit_f(pos.Y, level_t.g.get_water_top() + move_border, level_t.g.get_water_bottom() - move_border);
 			}
 
 			if (vel.X != 0.0f) {

@@ -194,7 +194,7 @@ public abstract class enemy_t : entity_t
 		if (spr != null)
 		{
 			// Only sprites that have a hit sequence (index 1) get the hit flash.
-			if (spr.is_seq_id_valid(1))
+			if (spr.is_seq_id_valid((int)seq_id_t.hit))
 			{
 				hit_flash.add_spr(spr);
 			}
@@ -412,7 +412,7 @@ public abstract class enemy_t : entity_t
 		const float bullet_angle_delta = 0.1f;
 		// Moves the start back by half the spread so the fan is centred on the aim. For 3 bullets,
 		// the offsets are -0.1, 0 and +0.1 rad.
-		angle -= bullet_angle_delta*(float)(bullet_cnt-1)/2.0f;
+		angle -= bullet_angle_delta*(bullet_cnt-1)/2.0f;
 		for (int i = 0; i < bullet_cnt; ++i)
 		{
 			Vector2 bvel = new Vector2((float)Math.Cos(angle) * bullet_speed,
@@ -447,7 +447,7 @@ public abstract class enemy_t : entity_t
 		float half_target_error = mh.deg_to_rad(target_error)/2.0f;
 		angle += mh.rand_range_f(-half_target_error,half_target_error);
 		const float bullet_angle_delta = 0.1f;
-		angle -= bullet_angle_delta*(float)(bullet_cnt-1)/2.0f;
+		angle -= bullet_angle_delta*(bullet_cnt-1)/2.0f;
 		for (int i = 0; i < bullet_cnt; ++i)
 		{
 			Vector2 bvel = new Vector2((float)Math.Cos(angle) * bullet_speed,

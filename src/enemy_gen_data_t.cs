@@ -10,11 +10,11 @@ namespace game
 		public int[] enemy_nums;
 
 		/// <summary>
-		/// Kinds missing from the dictionary keep a count of zero, and a kind whose int value is 12
+		/// Kinds missing from the dictionary keep a count of zero, and a kind whose int value is num
 		/// or more throws IndexOutOfRangeException.
 		/// </summary>
 		public enemy_gen_data_t(Dictionary<enemy_t.type_t, int> i_enemy_nums){
-			enemy_nums = new int[12];
+			enemy_nums = new int[(int)enemy_t.type_t.num];
 
 			foreach (KeyValuePair<enemy_t.type_t, int> pair in i_enemy_nums) {
 

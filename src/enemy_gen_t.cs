@@ -65,7 +65,7 @@ namespace game
 					}
 					if (jelly_gen_tick_left == 0 && entity_man_t.g.get_enemy_cnt() >= 1) {
 						jelly_gen_tick_left = jelly_gen_tick;
-						gen_unit(2); // jelly
+						gen_unit((int)enemy_t.type_t.jellyfish);
 					}
 				}
 			}
@@ -90,7 +90,7 @@ namespace game
 
 		public void gen_wave() {
 			enemy_gen_data_t gen_wave = gen_waves[gen_wave_idx];
-			for (int i = 0; i < 12; i++) {
+			for (int i = 0; i < (int)enemy_t.type_t.num; i++) {
 				int num = gen_wave.enemy_nums[i];
 				for (int j = 0; j < num; j++) {
 					gen_unit(i);

@@ -43,11 +43,11 @@ namespace game
 					int tidx = i - (int)part_id_t.turret_a;
 					// The aim angle runs from the direction helper to the muzzle helper. Turret b,
 					// for example, uses helpers 2 and 6.
-					Vector2 dpos = part.spr.get_helper_pos(1+tidx, 0) - part.spr.get_helper_pos(5+tidx, 0);
+					Vector2 dpos = part.spr.get_helper_pos((int)xhelper_id_t.ta_shoot_pos+tidx, 0) - part.spr.get_helper_pos((int)xhelper_id_t.ta_dir_pos+tidx, 0);
 					part.shoot_rot = (float)Math.Atan2(dpos.Y, dpos.X);
 					// Smoke is placed by helpers 9 to 12 on the body sprite, so the body must come
 					// before the turrets in part_id_t for body_spr to be set here.
-					part.smoke_eff = new smoke_eff_t(body_spr, 9+tidx, 0);
+					part.smoke_eff = new smoke_eff_t(body_spr, (int)xhelper_id_t.ta_smoke_pos+tidx, 0);
 				}
 			}
 			
@@ -189,7 +189,7 @@ namespace game
 					if (part.shoot_delay <= 0f)
 					{
 						part.shoot_delay = mh.rand_range_f(torpedo_shoot_delay_min, torpedo_shoot_delay_max);
-						Vector2 gun_pos = part.spr.get_helper_pos(1+tidx, 0);
+						Vector2 gun_pos = part.spr.get_helper_pos((int)xhelper_id_t.ta_shoot_pos+tidx, 0);
 						shoot_torpedo(gun_pos, gun_pos, 0f, 0f, part.shoot_rot, 1f);
 					}
 				}

@@ -8,9 +8,9 @@ namespace game
 		
 		public static goldfish_t create(enemy_t.type_t i_type, Vector2 i_pos)
 		{
-			goldfish_t g = elems.alloc();
-			g.init(i_type, i_pos);
-			return g;
+			goldfish_t elem = elems.alloc();
+			elem.init(i_type, i_pos);
+			return elem;
 		}
 		
 		private void init(enemy_t.type_t i_type, Vector2 i_pos)
@@ -36,7 +36,7 @@ namespace game
 			// Each speed axis ends up between 4 and 6, in either direction.
 			vel *= 2f;
 			
-			init_bubble(bubble_sprite_set_t.enemy, 1);
+			init_bubble(bubble_sprite_set_t.enemy, (int)helper_id_t.bubble_pos);
 		}
 				
 		public override void dispose()
@@ -50,14 +50,14 @@ namespace game
 			pos += vel;
 			level_t.g.norm_x(ref pos);
 			
-			if ( pos.Y < level_t.g.get_water_top() + 18f || pos.Y > level_t.g.get_water_bottom() - 18f )
+			if ( pos.Y < level_t.g.get_water_top() + move_border || pos.Y > level_t.g.get_water_bottom() - move_border )
 			{
 				vel.Y = -vel.Y;
 				// Stepping back once after reversing keeps the fish from staying past the 18-unit
 				// margin and flipping again every frame.
 				pos.Y += vel.Y;
 			}
-			pos.Y = mh.limit_f( pos.Y, level_t.g.get_water_top() + 18f, level_t.g.get_water_bottom() - 18f );
+			pos.Y = mh.limit_f( pos.Y, level_t.g.get_water_top() + move_border, level_t.g.get_water_bottom() - move_border );
 			spr.set_new_seq_by_idx( calc_y_idx() );
 			
 			coll.move(pos);

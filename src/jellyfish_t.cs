@@ -132,7 +132,7 @@ namespace game  {
 						if(y_hit) {
 						state = state_t.escaping;
 						target_miner.set_abducted();
-						spr.set_seq_by_id(5);
+						spr.set_seq_by_id((int)seq_id_t.carry);
 						}
 					}
 				}
@@ -164,7 +164,7 @@ namespace game  {
 			shoot_delay -= game_t.frame_dt;
 			if(shoot_delay <= 0.0f) {
 				shoot_delay += shoot_delay_max;
-				Vector2 start = spr.get_helper_pos(0, 0);
+				Vector2 start = spr.get_helper_pos((int)helper_id_t.shoot_pos, 0);
 				shoot_target_in_arc(start, -180.0f, 0.0f, 1, 3, 5);
 			}
 

@@ -30,7 +30,7 @@ namespace game {
 
             init_move_avoid();
 
-            init_bubble( bubble_sprite_set_t.enemy, 1 );
+            init_bubble( bubble_sprite_set_t.enemy, (int)helper_id_t.bubble_pos );
         }
         public override void dispose() {
             base.dispose();
@@ -46,13 +46,13 @@ namespace game {
                 // zero.
                 shoot_delay += shoot_delay_max;
 
-                Vector2 muzzle_pos = spr.get_helper_pos( 0, 0 );
+                Vector2 muzzle_pos = spr.get_helper_pos( (int)helper_id_t.shoot_pos, 0 );
 
                 // Angle points left when the sprite is flipped, right otherwise.
-                float dir_x = spr.get_h_flip() ? mh.pi : 0.0f;
-                Vector2 target_pos = spr.get_helper_pos( 4, 0 );
+                float rot = spr.get_h_flip() ? mh.pi : 0.0f;
+                Vector2 effect_pos = spr.get_helper_pos( (int)helper_id_t.shoot_effect_pos, 0 );
                 // Torpedo speed follows the fish's current horizontal speed.
-                shoot_torpedo( muzzle_pos, target_pos, -60.0f, 60.0f, dir_x, Math.Abs( vel.X ) );
+                shoot_torpedo( muzzle_pos, effect_pos, -60.0f, 60.0f, rot, Math.Abs( vel.X ) );
             }
         }
     }

@@ -31,7 +31,7 @@ namespace game {
 
             init_move_sin();
 
-            init_bubble( bubble_sprite_set_t.enemy, 1 );
+            init_bubble( bubble_sprite_set_t.enemy, (int)helper_id_t.bubble_pos );
         }
 
         public override void dispose() {

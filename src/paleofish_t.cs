@@ -35,7 +35,7 @@ namespace game {
                 vel.X *= 2.0f;
             }
 
-            init_bubble( bubble_sprite_set_t.enemy, 1 );
+            init_bubble( bubble_sprite_set_t.enemy, (int)helper_id_t.bubble_pos );
         }
 
         public override void dispose() {
@@ -51,7 +51,7 @@ namespace game {
                 // Adding keeps an exact 15 second period despite overshoot.
                 shoot_delay += shoot_delay_max;
 
-                Vector2 muzzle_pos = spr.get_helper_pos( 0, 0 );
+                Vector2 muzzle_pos = spr.get_helper_pos( (int)helper_id_t.shoot_pos, 0 );
                 // The arc spans almost a full circle, so the shot can aim nearly anywhere.
                 shoot_target_in_arc( muzzle_pos, -179.0f, 179.0f, 1, 3.0f, 3.0f );
             }

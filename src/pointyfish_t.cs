@@ -58,7 +58,7 @@ namespace game
 			shoot_delay = mh.rand_range_f( 0.0f, shoot_delay_max );
 
 			init_move_avoid();
-			init_bubble( bubble_sprite_set_t.enemy, 1 );
+			init_bubble( bubble_sprite_set_t.enemy, (int)helper_id_t.bubble_pos );
 
 			vel.X *= 2.0f;
 		}
@@ -77,14 +77,14 @@ namespace game
 			update_spr();
 
 			// One frame's worth of seconds, assuming a fixed 30 frames per second.
-			shoot_delay -= ( 1.0f / 30.0f );
+			shoot_delay -= game_t.frame_dt;
 			if ( shoot_delay <= 0.0f )
 			{
 				// Adding rather than resetting keeps any overshoot, so the average interval stays
 				// exactly shoot_delay_max.
 				shoot_delay += shoot_delay_max;
 
-				var helper_pos = spr.get_helper_pos( 0, 0 );
+				var helper_pos = spr.get_helper_pos( (int)helper_id_t.shoot_pos, 0 );
 				shoot_target_in_arc( helper_pos, -179.0f, 179.0f, 1, 3.0f, 3.0f );
 			}
 		}

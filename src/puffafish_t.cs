@@ -43,7 +43,7 @@ namespace game
 			life = 5.0f;
 
 			init_spr( "puffafish/puffafish" );
-			init_bubble( bubble_sprite_set_t.enemy, 1 );
+			init_bubble( bubble_sprite_set_t.enemy, (int)helper_id_t.bubble_pos );
 
 			coll = coll_t.create(
 				this, null, "coll", coll_t.group_t.enemy,
@@ -74,12 +74,12 @@ namespace game
 
 				update_spr();
 
-				shoot_delay -= ( 1.0f / 30.0f );
+				shoot_delay -= game_t.frame_dt;
 				if ( shoot_delay <= 0.0f )
 				{
 					shoot_delay += shoot_delay_max;
 
-					var helper_pos = spr.get_helper_pos( 0, 0 );
+					var helper_pos = spr.get_helper_pos( (int)helper_id_t.shoot_pos, 0 );
 					shoot_target_in_arc( helper_pos, -70.0f, 70.0f, 3, 3.0f, 10.0f );
 				}
 			}
