@@ -95,7 +95,7 @@ namespace game
 
             // Velocities are given per frame at 60 fps and doubled here for the 30 fps update; a
             // velocity of (3,0) moves 6 units a frame.
-            vel    = i_vel * 60.0f * (1.0f / 30.0f);
+            vel    = i_vel * 60.0f * game_t.frame_dt;
             speed  = vel.Length();
             // A plain bullet never accelerates, so its maximum speed is its starting speed.
             speed_max = speed;
@@ -142,9 +142,9 @@ namespace game
         {
             homing    = true;
             rot       = i_rot;
-            acc       = i_acc * 60.0f * (1.0f / 30.0f);
-            speed     = speed_base * 60.0f * (1.0f / 30.0f);
-            speed_max = i_speed_max * 60.0f * (1.0f / 30.0f);
+            acc       = i_acc * 60.0f * game_t.frame_dt;
+            speed     = speed_base * 60.0f * game_t.frame_dt;
+            speed_max = i_speed_max * 60.0f * game_t.frame_dt;
             spr.set_rot(rot);
             bubble_eff = bubble_eff_t.create(bubble_sprite_set_t.torpedo, 0.0f, 0.05f);
         }
@@ -172,10 +172,10 @@ namespace game
             {
                 // The X difference is replaced with the wrap-aware distance, so a torpedo turns
                 // the short way around the level seam.
-                Vector2 tmo = player_t.g.get_pos() - pos;
-                tmo.X      = level_t.g.x_dist(player_t.g.get_pos().X, pos.X);
-                float rot1 = (float)Math.Atan2(tmo.Y, tmo.X);
-                float rot_diff = mh.angle_dist(rot, rot1);
+                Vector2 to_player = player_t.g.get_pos() - pos;
+                to_player.X       = level_t.g.x_dist(player_t.g.get_pos().X, pos.X);
+                float target_rot = (float)Math.Atan2(to_player.Y, to_player.X);
+                float rot_diff = mh.angle_dist(rot, target_rot);
                 float rot_speed = 0.02f;
                 // Turning is capped at 0.02 radians a frame, so a torpedo steers in a wide arc
                 // rather than snapping toward the player.

@@ -40,48 +40,48 @@ namespace game
             float player_right = player_x;
             player_left -= 50.0f;
             player_right += 50.0f;
-            // Wrap-aware distance to a 100-unit dead zone around the player. x1 is non-zero only
+            // Wrap-aware distance to a 100-unit dead zone around the player. gap is non-zero only
             // when the camera lies outside it, and then it is the shift needed to reach the nearer
             // edge.
-            float x1 = level_t.g.x_dist(player_left, pos_x);
-            if (x1 < 0.0f)
+            float gap = level_t.g.x_dist(player_left, pos_x);
+            if (gap < 0.0f)
             {
-                x1 = level_t.g.x_dist(player_right, pos_x);
-                if (x1 > 0.0f)
+                gap = level_t.g.x_dist(player_right, pos_x);
+                if (gap > 0.0f)
                 {
-                    x1 = 0.0f;
+                    gap = 0.0f;
                 }
             }
             // The camera catches up 10% of the gap per step, clamped to between 4 and 8 units. A
             // gap under 4 is closed at once, so it does not crawl forever.
-            float x2 = x1 * 0.1f;
+            float step = gap * 0.1f;
             float blend_factor = 2.0f;
-            // Runs the catch-up step twice a frame; x1 is not recomputed, so a gap of 6 can move
+            // Runs the catch-up step twice a frame; gap is not recomputed, so a gap of 6 can move
             // the camera 8 units.
             for (int i = 0; i < blend_factor; i++)
             {
-                if (Math.Abs(x1) < 4.0f)
+                if (Math.Abs(gap) < 4.0f)
                 {
-                    pos_x += x1;
+                    pos_x += gap;
                 }
                 else
                 {
-                    if (Math.Abs(x2) < 4.0f)
+                    if (Math.Abs(step) < 4.0f)
                     {
-                        if (x2 < 0.0f)
+                        if (step < 0.0f)
                         {
-                            x2 = -4.0f;
+                            step = -4.0f;
                         }
                         else
                         {
-                            x2 = 4.0f;
+                            step = 4.0f;
                         }
                     }
                     else
                     {
-                        x2 = mh.limit_f(x2, -8.0f, 8.0f);
+                        step = mh.limit_f(step, -8.0f, 8.0f);
                     }
-                    pos_x += x2;
+                    pos_x += step;
                 }
                 // Wraps after every step so pos_x stays inside [0, width) for the next wrap-aware
                 // distance.

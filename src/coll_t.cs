@@ -190,11 +190,11 @@ namespace game
             Vector2 tmp;
             tmp.X = npos.X - ocoll.pos.X;
             tmp.Y = npos.Y - ocoll.pos.Y;
-            float dist = tmp.LengthSquared();
+            float dist_squared = tmp.LengthSquared();
             float bound = bound_radius + ocoll.bound_radius;
             // The bound-circle test is done only at the destination, so a fast collider that
             // passes right through the other can be missed here.
-            if (dist > bound * bound)
+            if (dist_squared > bound * bound)
             {
                 return 1;
             }

@@ -18,27 +18,27 @@ namespace game
 			pilot_icon.set_pos(panel_x, panel_y);
 			
 			// The heart positions are spaced by the gap between the two heart_pos helpers.
-			health_units = new sprite_t[5];
-			Vector2 start = panel.get_helper_pos(0, 0);
-			Vector2 end = panel.get_helper_pos(0, 1);
-			for (int i=0; i<5; i++)
+			health_units = new sprite_t[player_t.life_max];
+			Vector2 start = panel.get_helper_pos((int)panel_helper_id_t.heart_pos, 0);
+			Vector2 end = panel.get_helper_pos((int)panel_helper_id_t.heart_pos, 1);
+			for (int i=0; i<player_t.life_max; i++)
 			{
 				health_units[i] = sprite_t.create("hud/healthunit", depth_base_t.hud, 10, 0, pos_space_t.screen, 0);
 				health_units[i].set_pos( start.X + i*(end.X-start.X), start.Y );
 			}
 			
-			int gun;
+			int gun_block_cnt;
 			// Blocks are drawn for energy levels that are not reached yet, filling from the right.
 			// This is set only once, when the HUD is built.
-			gun = 5 - player_t.g.get_gun_energy_level();
-			start = panel.get_helper_pos(1, 0);
-			end = panel.get_helper_pos(1, 1);
-			if (gun == 0)
+			gun_block_cnt = 5 - player_t.g.get_gun_energy_level();
+			start = panel.get_helper_pos((int)panel_helper_id_t.gun_energy_pos, 0);
+			end = panel.get_helper_pos((int)panel_helper_id_t.gun_energy_pos, 1);
+			if (gun_block_cnt == 0)
 				gun_blocks = null;
 			else
 			{
-				gun_blocks = new sprite_t[gun];
-				for (int i=0; i<gun; i++)
+				gun_blocks = new sprite_t[gun_block_cnt];
+				for (int i=0; i<gun_block_cnt; i++)
 				{
 					gun_blocks[i] = sprite_t.create("hud/gun_block", depth_base_t.hud, 10, 0, pos_space_t.screen, 0);
 					// Block i sits in slot 4-i, so with 2 blocks, slots 4 and 3 are covered.
@@ -49,10 +49,10 @@ namespace game
 			gun_energy = sprite_t.create("hud/gun_energy", depth_base_t.hud, 10, 0, pos_space_t.screen, 0);
 			gun_energy.set_pos(start.X, start.Y);
 			
-			start = panel.get_helper_pos(2, 0);
+			start = panel.get_helper_pos((int)panel_helper_id_t.money_pos, 0);
 			money_text = stext_t.create(stext_t.font_id_t.small_orange, stext_t.alignment_t.left, depth_base_t.hud, 10, 0, pos_space_t.screen, "", start);
 			
-			start = panel.get_helper_pos(3, 0);
+			start = panel.get_helper_pos((int)panel_helper_id_t.multiplier_pos, 0);
 			money_mul_text = stext_t.create(stext_t.font_id_t.chain_white, stext_t.alignment_t.top_left, depth_base_t.hud, 10, 0, pos_space_t.screen, "", start);
 			
 			level_data_t d = level_t.g.get_data();
@@ -86,7 +86,7 @@ namespace game
 			pilot_icon.dispose();
 			pilot_icon = null;
 
-			for (int i=0; i<5; i++)
+			for (int i=0; i<player_t.life_max; i++)
 			{
 				health_units[i].dispose();
 				health_units[i] = null;
@@ -96,8 +96,7 @@ namespace game
 			{
 				for (int i=0; i<gun_blocks.Length; i++)
 				{
-					sprite_t spr = gun_blocks[i];
-					spr.dispose();
+					gun_blocks[i].dispose();
 				}
 				gun_blocks = null;
 			}
@@ -122,8 +121,7 @@ namespace game
 			
 			for (int i=0; i<map_dots.Count; i++)
 			{
-				sprite_t spr = map_dots[i];
-				spr.dispose();
+				map_dots[i].dispose();
 			}
 			map_dots = null;
 			
@@ -149,12 +147,12 @@ namespace game
 			else
 				pilot_icon.update();
 			
-			for (int i=0; i<5; i++)
+			for (int i=0; i<player_t.life_max; i++)
 				health_units[i].set_visible( i < num_hearts );
 			
 			
 			float energy = player_t.g.get_energy_percent();
-			// The bar width is scaled from the energy percent; 100% gives a scale of 1000.
+			// The bar width is scaled from the energy percent; full energy (1.0) gives a scale of 10.
 			gun_energy.set_scale(energy/8f*80f, 1f);
 			
 			level_data_t d = level_t.g.get_data();
@@ -251,11 +249,6 @@ namespace game
 			sprite_t sprite = map_dots[map_dot_idx];
 			sprite.set_visible(true);
 			map_dot_idx++;
-			
-			const int minimap_dot_x = minimap_x+20;
-			const int minimap_dot_y = minimap_y+20;
-			const int minimap_dot_w = 270;
-			const int minimap_dot_h = 60;
 			
 			pos.X = minimap_dot_x + pos.X / level_t.g.get_width() * minimap_dot_w;
 			// X is scaled by the level width into a 270-pixel strip. Y assumes a world 720 high

@@ -55,7 +55,7 @@ namespace game
 
             // Starts 10 units off the water bottom. start_pos fixes the walking height and the
             // centre of the pacing range.
-            this.pos = new Vector2(x, level_t.g.get_water_bottom() - 10);
+            pos = new Vector2(x, level_t.g.get_water_bottom() - 10);
             start_pos = pos;
 
             // Only the sign matters: turn() flips it at once, so -1 ends up walking right at 0.4.

@@ -117,32 +117,32 @@ namespace game {
             string impact_spr_name;
 
             float dmg;
-            float speed;
+            float dist_max;
 
             if( !super_bullet ) {
                 spr_name = "player/bullet";
                 expire_spr_name = "player/bullet_expire";
                 impact_spr_name = "player/bullet_impact";
                 dmg = 5.0f;
-                speed = 400.0f;
+                dist_max = 400.0f;
             }
             else {
                 spr_name = "player/super_bullet";
                 expire_spr_name = "player/super_bullet_expire";
                 impact_spr_name = "player/super_bullet_impact";
                 dmg = 15.0f;
-                speed = 500.0f;
+                dist_max = 500.0f;
             }
             coll_t.group_t coll_group = ( coll_t.group_t.enemy |
                                           coll_t.group_t.enemy_bullet |
                                           coll_t.group_t.wall );
 
-            // dir_x is 1 or -1, so the bullet starts 10 to the left or right.
+            // dir_x is 1 or -1, so the bullet moves 10 units per 1/60 s to the left or right.
             Vector2 vel = new Vector2( 10.0f * dir_x, 0.0f );
             
             bullet_t s = bullet_t.create( owner, coll_t.group_t.player_bullet, coll_group,
                                           spr_name, expire_spr_name, 0.0f, impact_spr_name, 0.1f, depth_base_t.player_bullet,
-                                          bpos, vel, dmg, speed );
+                                          bpos, vel, dmg, dist_max );
             s.set_h_flip( dir_x < 0 );
         }
 
@@ -152,7 +152,7 @@ namespace game {
             g = this;
 
             // Starts 70 pixels below the water surface.
-            pos = new Vector2( (float)x, level_t.g.get_water_top() + 70.0f );
+            pos = new Vector2( x, level_t.g.get_water_top() + 70.0f );
             vel = new Vector2( 0.0f, 0.0f );
             turning = false;
 

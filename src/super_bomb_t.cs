@@ -51,13 +51,13 @@ namespace game
                 {
                     // Angle of the cluster within its ring. It starts at 0 and steps evenly around
                     // to just short of 2*pi.
-                    float rot = (float)j * (2f*mh.pi) / cluster_cnt;
+                    float rot = j * mh.two_pi / cluster_cnt;
 
                     cluster_t cluster = cluster_t.create();
                     // Ring i sits at (i+1)/4 of the full radii. For example, ring 0 is at 100 by
                     // 50 and ring 3 is at 400 by 200.
-                    float t_x = (float)(i+1) * cluster_radius_a/ring_num * (float)Math.Sin(rot);
-                    float t_y = (float)(i+1) * cluster_radius_b/ring_num * (float)Math.Cos(rot);
+                    float t_x = (i+1) * cluster_radius_a/ring_num * (float)Math.Sin(rot);
+                    float t_y = (i+1) * cluster_radius_b/ring_num * (float)Math.Cos(rot);
                     cluster.tpos = new Vector2( t_x, t_y );
                     // Velocity is in units per step. update multiplies it by 60*frame_dt,
                     // so movement does not depend on the frame rate.
@@ -129,7 +129,7 @@ namespace game
                             null,
                             "coll",
                             coll_t.group_t.explosion,
-                            coll_t.group_t.enemy | coll_t.group_t.enemy_bullet | coll_t.group_t.enemy,
+                            coll_t.group_t.enemy | coll_t.group_t.enemy_bullet,
                             cluster.spr, pos
                         );
                     }
