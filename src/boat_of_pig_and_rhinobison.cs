@@ -131,7 +131,7 @@ public class bossplosion_t : entity_t
 		c_spr.set_pos(i_pos);
 		Vector4 white = new Vector4(1,1,1,1);
 		// Full-screen 1280x720 white rect in screen space, hidden until the flash.
-		white_rect = color_rect_t.create(8,8, white, 0,0,1280,720, depth_base_t.bossplosion, 0, 0, pos_space_t.screen, 0);
+		white_rect = color_rect_t.create(8,8, white, 0,0,game_t.scr_width,game_t.scr_height, depth_base_t.bossplosion, 0, 0, pos_space_t.screen, 0);
 		white_rect.set_visible(false);
 		update();
 	}

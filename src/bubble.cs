@@ -22,7 +22,7 @@ namespace game
         /// Rows are indexed by bubble_sprite_set_t, column 0 for big bubbles and column 1 for mini
         /// bubbles. A null entry means that set spawns no big bubbles.
         /// </summary>
-        public static string[,] sprite_names = new string[4, 2]
+        public static string[,] sprite_names = new string[(int)bubble_sprite_set_t.num, 2]
         {
             { "effects/bubble",           "effects/mini_bubble" },
             { "effects/enemy_bubble",     "effects/enemy_mini_bubble" },
@@ -114,7 +114,7 @@ namespace game
             {
                 // The wait is in seconds at a fixed 30 fps step scaled by anim_speed; with
                 // anim_speed 1 each frame takes away about 0.033.
-                bubble_spawn_wait -= anim_speed * (1.0f / 30.0f);
+                bubble_spawn_wait -= anim_speed * game_t.frame_dt;
                 if (bubble_spawn_wait <= 0.0f && sprite_names[(int)sprite_set, 0] != null)
                 {
                     bubble_spawn_wait = mh.rand_range_f(0.01f, 0.15f);
@@ -129,7 +129,7 @@ namespace game
                     }
                 }
 
-                mini_bubble_spawn_wait -= anim_speed * (1.0f / 30.0f);
+                mini_bubble_spawn_wait -= anim_speed * game_t.frame_dt;
                 if (mini_bubble_spawn_wait <= 0.0f)
                 {
                     mini_bubble_spawn_wait = mh.rand_range_f(0.0f, 0.05f);
@@ -243,7 +243,7 @@ namespace game
             // The per-frame step is scaled by 60/30, so alpha_step is a per-frame amount at 60 fps
             // applied at 30 fps; a step of 0.02 removes 0.04 a frame and empties alpha in 25
             // frames.
-            alpha -= alpha_step * 60.0f * (1.0f / 30.0f);
+            alpha -= alpha_step * 60.0f * game_t.frame_dt;
             // A bubble ends when it is fully faded, its animation ends, or its drawn position
             // rises above the water surface.
             if (alpha <= 0.0f || spr.is_seq_finished() || spr.get_pos_y() < level_t.g.get_water_top())
@@ -309,7 +309,7 @@ namespace game
         /// </summary>
         public void update(float alpha_step)
         {
-            alpha -= alpha_step * 60.0f * (1.0f / 30.0f);
+            alpha -= alpha_step * 60.0f * game_t.frame_dt;
             // Returns before touching the sprite, so a faded mini bubble never gets a negative
             // alpha.
             if (alpha <= 0.0f)

@@ -90,12 +90,12 @@ namespace game
 			}
 			else if (deact == deact_t.time) {
 				if (deact_time > 0.0f) {
-					deact_time -= 0.033333335f;
+					deact_time -= game_t.frame_dt;
 				}
 				else if (fade_time > 0.0f) {
 					// Alpha drops linearly from 1 toward 0 over fade_time_max.
 					spr.set_alpha(fade_time/fade_time_max);
-					fade_time -= 0.033333335f;
+					fade_time -= game_t.frame_dt;
 				}
 				else {
 					active = false;

@@ -57,7 +57,7 @@ namespace game
 					depth_group, 0,
 					pos_space_t.world, 0);
 				crack_spr.set_seq_ids(enemy_t.seq_names);
-				crack_spr.set_seq_by_id(4);
+				crack_spr.set_seq_by_id((int)enemy_t.seq_id_t.crack);
 				crack_spr.set_pos(pos);
 				crack_spr.set_h_flip(h_flip);
 			}
@@ -78,7 +78,7 @@ namespace game
 			boom_spr_idx = 1;
 			boom_delay = 0;
 
-			float angle = mh.rand_range_f(0.0f, (float)Math.PI*2.0f);
+			float angle = mh.rand_range_f(0.0f, mh.two_pi);
 			for (int i = 0; i < burst_spr_num; i++) {
 				float vel_len = mh.rand_range_f(1.0f, 1.3f);
 				float vel_angle = angle + mh.rand_range_f(-mh.deg_to_rad(10.0f), mh.deg_to_rad(10.0f));
@@ -97,7 +97,7 @@ namespace game
 				
 				// Bursts are spread evenly at 72 degree steps, each with up to 10 degrees of
 				// jitter.
-				angle += (float)Math.PI*2.0f/burst_spr_num;
+				angle += mh.two_pi/burst_spr_num;
 			}
 		}
 		public override void dispose() {
@@ -145,10 +145,10 @@ namespace game
 						depth_base,
 						depth_group, 2+boom_spr_idx,
 						pos_space_t.world, 0);
-					Vector2 rand_offset;
-					rand_offset.X = pos.X + mh.rand_choice_f(boom_rand_offset);
-					rand_offset.Y = pos.Y + mh.rand_choice_f(boom_rand_offset);
-					boom_sprs[boom_spr_idx].set_pos(rand_offset);
+					Vector2 boom_pos;
+					boom_pos.X = pos.X + mh.rand_choice_f(boom_rand_offset);
+					boom_pos.Y = pos.Y + mh.rand_choice_f(boom_rand_offset);
+					boom_sprs[boom_spr_idx].set_pos(boom_pos);
 					boom_spr_idx++;
 					boom_delay = 0;
 				}
@@ -170,7 +170,7 @@ namespace game
 
 			for (int i = 0; i < burst_spr_num; i++) {
 				var spr = burst_sprs[i];
-				spr.set_pos(spr.get_pos() + burst_vels[i]*60.0f*0.033333335f);
+				spr.set_pos(spr.get_pos() + burst_vels[i]*60.0f*game_t.frame_dt);
 				spr.update();
 				if (spr.is_seq_finished()) {
 					spr.set_visible(false);

@@ -57,7 +57,7 @@ namespace game
 		
 		public const int cnt_start = 8;
 		
-		private System.Collections.Generic.List<sprite_t> sprs;
+		private List<sprite_t> sprs;
 		private int cnt;
 	}
 }

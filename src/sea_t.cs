@@ -149,12 +149,12 @@ namespace game
 			for ( int i = 0; i < moonbeam_num; i++ )
 			{
 				moonbeams[i] = new moonbeam_t(
-					true, i * moonbeam_interval );
+					moonbeam_t.size_big, i * moonbeam_interval );
 			}
 			for ( int i = 0; i < moonbeam_num; i++ )
 			{
 				moonbeams[moonbeam_num + i] = new moonbeam_t(
-					false, i * moonbeam_interval );
+					moonbeam_t.size_small, i * moonbeam_interval );
 			}
 
 			// Runs one update so waves and beams have positions before the first frame.

@@ -76,7 +76,7 @@ namespace game {
       spr.set_pos(pos);
       spr.set_seq_by_idx(0);
       // A random angle from 0 to 2π makes each puff look different.
-      float rot = mh.rand_range_f(0, (float)Math.PI * 2);
+      float rot = mh.rand_range_f(0, mh.two_pi);
       spr.set_rot(rot);
       active = true;
     }

@@ -89,28 +89,28 @@ namespace game {
       }
       
       Sound sound = sounds_dict[name]; //nameが見つからなければ例外を投げてもらう。
-      splayer_vol_t splayer = elems.alloc();
-      splayer.splayer = sound.CreatePlayer();
-      splayer.vol = 1.0f;
+      splayer_vol_t splayer_vol = elems.alloc();
+      splayer_vol.splayer = sound.CreatePlayer();
+      splayer_vol.vol = 1.0f;
       // The final volume is always the per-sound volume times the global sfx volume.
-      splayer.splayer.Volume = splayer.vol * sfx_vol;
+      splayer_vol.splayer.Volume = splayer_vol.vol * sfx_vol;
       
-      sound_players[cur_sound_players_idx].Add(splayer);
+      sound_players[cur_sound_players_idx].Add(splayer_vol);
       
-      return splayer;
+      return splayer_vol;
     }
 
     public splayer_vol_t play_sfx(string name, bool rand_pitch){
       
-      splayer_vol_t splayer = create_splayer(name);
+      splayer_vol_t splayer_vol = create_splayer(name);
       
       if(rand_pitch) {
         // 10/11 ≈ 0.909 and 1.1 are reciprocals, so pitch goes down and up by the same ratio.
-        splayer.splayer.PlaybackRate = mh.rand_range_f(10/11.0f, 1.1f); //ファイルを演奏レート1.0で作る。0.9 ～ 1.1 の範囲で変える。
+        splayer_vol.splayer.PlaybackRate = mh.rand_range_f(10/11.0f, 1.1f); //ファイルを演奏レート1.0で作る。0.9 ～ 1.1 の範囲で変える。
       }
 
-      splayer.splayer.Play();
-      return splayer;
+      splayer_vol.splayer.Play();
+      return splayer_vol;
     }
 
     public void play_sfx(string name, sfx_falloff_t falloff, Vector2 pos, bool rand_pitch){
@@ -120,8 +120,8 @@ namespace game {
       // vol_min is 0.
       if(vol == 0) return;
 
-      splayer_vol_t splayer = play_sfx(name, rand_pitch);
-      apply_2d(splayer, falloff, pos);
+      splayer_vol_t splayer_vol = play_sfx(name, rand_pitch);
+      apply_2d(splayer_vol, falloff, pos);
     }
     
     public void stop_sfxs(){
@@ -133,8 +133,7 @@ namespace game {
 
     public void change_sfx_vol(bool increase){
       sfx_vol = sound_const_t.change_vol(sfx_vol, increase);
-      List<splayer_vol_t> list = sound_players[cur_sound_players_idx];
-      list.ForEach((splayer_vol_t splayer_vol) => {
+      sound_players[cur_sound_players_idx].ForEach((splayer_vol_t splayer_vol) => {
         splayer_vol.splayer.Volume = splayer_vol.vol * sfx_vol;
       });
     }

@@ -53,14 +53,14 @@ namespace game
                 if (fade_wait > 0.0f)
                 {
                     // Fixed 1/30 s step per update, the same as sprite animation.
-                    fade_wait -= 0.033333335f;
+                    fade_wait -= game_t.frame_dt;
                 }
                 else if (fade_time > 0.0f)
                 {
                     // Alpha runs from 1 towards 0; set_fade with zero time skips this step so
                     // nothing divides by zero.
                     stext.set_alpha(fade_time / fade_time_max);
-                    fade_time -= 0.033333335f;
+                    fade_time -= game_t.frame_dt;
                 }
                 else
                 {

@@ -124,7 +124,7 @@ namespace game
 			{
 				sprs[i] = sprite_t.create(font_data.spr_name,
 					depth_base, depth_group, depth_item, pos_space, 0);
-				sprs[i].set_frame_idx(font_data.char_to_frm_idx[(int)text[i]]);
+				sprs[i].set_frame_idx(font_data.char_to_frm_idx[text[i]]);
 			}
 
             set_pos(pos);
