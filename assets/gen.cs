@@ -1,4 +1,4 @@
-// Placeholder asset generator ("missing art is a blank placeholder").
+// Placeholder asset generator: missing art is blank.
 // Reads assets/assets.txt (its format is described at the top of that file) and writes
 //   Application/data.dat        the packed file read by dat_file_t, sprite_t.load_data (.grp
 //                               entries) and sound_t.load_data (.wav entries)

@@ -340,7 +340,7 @@ namespace game.tests
 			Assert.Equal(6 + 10, player_t.g.get_money());
 		}
 
-		/// <summary>The colliders of a ring of enemy bullets, once the nautilus has fired it.</summary>
+		/// <summary>The ring of enemy bullets the nautilus fires, once it has fired it.</summary>
 		static List<bullet_t> ring_of(enemy_t nautilus)
 		{
 			play.until(() => fight.all<bullet_t>().Count(b => b.get_owner() == nautilus) == 3, 300);

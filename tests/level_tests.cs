@@ -5,7 +5,7 @@ using Xunit;
 
 namespace game.tests
 {
-	/// <summary>Level play (issue 4): level start, the submarine, lives, the HUD and the pause menu.</summary>
+	/// <summary>Level play: level start, the submarine, lives, the HUD and the pause menu.</summary>
 	public class level_tests
 	{
 		/// <summary>Into bay_1, the first tile, past its intro.</summary>
@@ -30,7 +30,7 @@ namespace game.tests
 
 		static List<bullet_t> player_bullets()
 		{
-			return fight.all<entity_t>().OfType<bullet_t>().Where(b => b.get_owner() == player_t.g).ToList();
+			return fight.all<bullet_t>().Where(b => b.get_owner() == player_t.g).ToList();
 		}
 
 		/// <summary>An enemy bullet that flies into the sub from 20 units to its right.</summary>
@@ -92,7 +92,7 @@ namespace game.tests
 				play.frame();
 				Assert.True(sprite_t.is_data_loaded(91));
 				Assert.False(sprite_t.is_data_loaded(90));
-				Assert.Equal(level_t.g.get_data().tanker_xs.Length, fight.all<entity_t>().OfType<tanker_t>().Count());
+				Assert.Equal(level_t.g.get_data().tanker_xs.Length, fight.all<tanker_t>().Count());
 				Assert.Equal("play", play.state());
 			} finally {
 				level_select_t.set_cur_tile_name("bay_1");
