@@ -335,17 +335,17 @@ namespace game {
                 reload += game_t.frame_dt;
             }
 
-            // spwn flags mean a fire button is held; shoot flags mean a shot is fired this update.
-            // Divers use the former.
-            bool spwnA = false;
-            bool spwnB = false;
+            // fire_held flags mean a fire button is held; shoot flags mean a shot is fired this
+            // update. Divers use the former.
+            bool fire_held_a = false;
+            bool fire_held_b = false;
             bool shootA = false;
             bool shootB = false;
             
             if( !turning && life > 0 && pos.Y > level_t.g.get_water_top() ) {
                 // The energy shot takes priority over the normal shot and needs energy left.
                 if( input_t.g.is_on( input_t.id_t.player_shoot_super ) && energy > 0 ) {
-                    spwnB = true;
+                    fire_held_b = true;
                     if( reload >= 0.12f ) {
                         shootB = true;
                         // Each energy shot delays regeneration by 3.5 seconds.
@@ -355,7 +355,7 @@ namespace game {
                     }
                 }
                 else if( input_t.g.is_on( input_t.id_t.player_shoot ) || auto_fire ) {
-                    spwnA = true;
+                    fire_held_a = true;
                     if( reload >= 0.2f ) {
                         shootA = true;
                         sound_t.g.play_sfx( "player_shoot_a", true );
@@ -399,8 +399,8 @@ namespace game {
 
             // Checking slot 0 covers both, since the pair is set and cleared together.
             if( divers[ 0 ] != null ) {
-                divers[ 0 ].set_shooting( spwnA || spwnB, spwnB );
-                divers[ 1 ].set_shooting( spwnA || spwnB, spwnB );
+                divers[ 0 ].set_shooting( fire_held_a || fire_held_b, fire_held_b );
+                divers[ 1 ].set_shooting( fire_held_a || fire_held_b, fire_held_b );
             }
 
             if( turning ) {
